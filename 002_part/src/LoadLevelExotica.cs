@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class LoadLevelExotica : MonoBehaviour
+{
+	public virtual void OnMouseOver()
+	{
+		// True only on the press frame while the cursor is over this collider.
+		if (Input.GetMouseButtonDown(0))
+		{
+			Application.LoadLevel("Exotica");
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MouvTexture08 : MonoBehaviour {
+    public float scrollSpeed;
+
+    public MouvTexture08() {
+        scrollSpeed = 0.1f;
+    }
+
+    public virtual void Update() {
+        // The maps drift apart sideways. At t=20s num is 2, giving bump (-0.29, 2) and main (0.2,
+        // 2).
+        float num = Time.time * scrollSpeed;
+        renderer.material.SetTextureOffset("_BumpMap", new Vector2(num / -7.0f, num));
+        renderer.material.SetTextureOffset("_MainTex", new Vector2(num / 10f, num));
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Ouverture_Porte02 : MonoBehaviour
+{
+
+	public GameObject porte;
+	
+	public Ouverture_Porte02()
+	{
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		// Any collider triggers the opening animation and sound.
+		porte.animation.Play("ouverture02");
+		porte.audio.Play();
+	}
+	
+	public virtual void OnTriggerExit(Collider other)
+	{
+		porte.animation.Play("fermeture02");
+		porte.audio.Play();
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

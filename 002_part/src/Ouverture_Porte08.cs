@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Ouverture_Porte08 : MonoBehaviour
+{
+
+	public GameObject porte;
+	
+	public Ouverture_Porte08()
+	{
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		// Any collider triggers the opening animation and sound.
+		porte.animation.Play("ouverture08");
+		porte.audio.Play();
+	}
+	
+	public virtual void OnTriggerExit(Collider other)
+	{
+		porte.animation.Play("fermeture08");
+		porte.audio.Play();
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

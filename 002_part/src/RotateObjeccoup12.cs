@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class RotateObjeccoup12 : MonoBehaviour {
+    public float speed;
+
+    public RotateObjeccoup12() {
+        speed = 10f;
+    }
+
+    public virtual void Update() {
+        float num = Time.deltaTime * speed;
+        // X and Z turn 1 degree per frame, while Y turns speed degrees per second.
+        transform.Rotate(-1, num, -1);
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SpinOnYAxis : MonoBehaviour {
+    public float rotationAmount;
+
+    public SpinOnYAxis() {
+        rotationAmount = 5f;
+    }
+
+    public virtual void Update() {
+        // Degrees per frame, unscaled by deltaTime, so speed follows frame rate.
+        transform.Rotate(new Vector3(0, rotationAmount, 0));
+    }
+}

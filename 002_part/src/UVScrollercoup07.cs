@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class UVScrollercoup07 : MonoBehaviour {
+    public float scrollSpeed;
+
+    public UVScrollercoup07() {
+        scrollSpeed = 0.1f;
+    }
+
+    public virtual void Update() {
+        // Both maps scroll leftwards. At t=20s num is 2, giving bump (-0.29, 2) and main (-0.2,
+        // 2).
+        float num = Time.time * scrollSpeed;
+        renderer.material.SetTextureOffset("_BumpMap", new Vector2(num / -7.0f, num));
+        renderer.material.SetTextureOffset("_MainTex", new Vector2(num / -10f, num));
+    }
+}
