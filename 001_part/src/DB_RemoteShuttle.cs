@@ -183,7 +183,7 @@
 					localShuttle = GameObject.FindGameObjectWithTag("vehicle_" + nav);
 					if (localShuttle != null)
 					{
-						DB_TakeAShuttle ts = localShuttle.GetComponentInChildren<DB_TakeAShuttle>();
+						MoveVehicleMonoPlay ts = localShuttle.GetComponentInChildren<MoveVehicleMonoPlay>();
 						if(ts.seatBusy == false)
 						{
 							// Hidden only when its seat is free, then shown again after

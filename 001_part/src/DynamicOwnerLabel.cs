@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class DynamicOwnerLabel : MonoBehaviour {
 	public Transform parentObject;
-	private MA_SpellOwner OwnerNameScrpt;
+	private MA_ShuttleOwner OwnerNameScrpt;
 	public string label=string.Empty;
 	
 	// Use this for initialization
 	void Start () {
-		// parentObject must be assigned. Without an MA_SpellOwner on it, the label text is left
+		// parentObject must be assigned. Without an MA_ShuttleOwner on it, the label text is left
 		// unchanged.
-		OwnerNameScrpt=parentObject.GetComponent<MA_SpellOwner>();
+		OwnerNameScrpt=parentObject.GetComponent<MA_ShuttleOwner>();
 		if(OwnerNameScrpt !=null)
 		{
 	    // An ownerName of "X" gives "X's Shuttle".

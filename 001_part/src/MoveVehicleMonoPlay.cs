@@ -26,7 +26,7 @@ public class MoveVehicleMonoPlay : MonoBehaviour {
 	public float gravityOff;
 	public bool gravityFieldOff;
 	
-	private bool seatBusy = false;
+	public bool seatBusy = false;
 	private MAv_UniversalMove_01 mavUnivMove;
 	private SimpleMove06_Anims anim06;
 	private WowCamera_003 scrpt; // name of the script on the camera

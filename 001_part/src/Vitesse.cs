@@ -4,7 +4,7 @@ using UnityEngine;
 /// While one of F1 to F4 is held, the matching Vitesse clip is crossfaded over 2 seconds on joueur
 /// every frame.
 /// </summary>
-public class Vitesse : MonoBehaviour {
+public partial class Vitesse : MonoBehaviour {
 	
 	// Use this for initialization
 	public GameObject joueur;

@@ -62,11 +62,11 @@ public class OBE : MonoBehaviour
 		Debug.Log("j'ai instancie");
 		// GetComponent by name returns a plain Component, so "enabled" is set by name through the
 		// Boo runtime.
-		RuntimeServices.SetProperty(formel.GetComponent("UniversalMove_01"), "enabled", false);
+		RuntimeServices.SetProperty(formel.GetComponent("MAv_UniversalMove_01"), "enabled", false);
 		// effectScript is found here and reused by EtherOff, so EtherOff relies on this having run
 		// first.
 		effectScript = transform.Find("01localPlayer/UnitorFormel(Clone)");
-		RuntimeServices.SetProperty(effectScript.GetComponent("NetworkGenerateEffects_03"), "enabled", false);
+		RuntimeServices.SetProperty(effectScript.GetComponent("GameObjectViaKey"), "enabled", false);
 		Debug.Log("j'ai desactive les controles");
 		// Cameras swap only after the avatar spawns and the controls are disabled.
 		switchCam.active = true;
@@ -82,8 +82,8 @@ public class OBE : MonoBehaviour
 		flash.active = false;
 		yield return new WaitForSeconds(0.3f);
 		// Re-enables the controls that EtherOn turned off, using the same component names.
-		RuntimeServices.SetProperty(formel.GetComponent("UniversalMove_01"), "enabled", true);
-		RuntimeServices.SetProperty(effectScript.GetComponent("NetworkGenerateEffects_03"), "enabled", true);
+		RuntimeServices.SetProperty(formel.GetComponent("MAv_UniversalMove_01"), "enabled", true);
+		RuntimeServices.SetProperty(effectScript.GetComponent("GameObjectViaKey"), "enabled", true);
 		// Removes the avatar before the cameras return to cam1.
 		Detruire();
 		switchCam.active = false;

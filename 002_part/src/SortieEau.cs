@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Only restores surface fog and turns off the component named "BlurEffect" on entry; sound and
+/// Only restores surface fog and turns off the blur (the "Dream" component) on entry; sound and
 /// water objects are left as they are.
 /// </summary>
 public class SortieEau : MonoBehaviour {
@@ -18,7 +18,7 @@ public GameObject joueur;
 			RenderSettings.fogDensity = fogDehorsDens;
 			RenderSettings.fogColor = fogDehorsCoul;
 	// BlurOff
-			((Behaviour)blurEffect.GetComponent("BlurEffect")).enabled=false;
+			((Behaviour)blurEffect.GetComponent("Dream")).enabled=false;
 					Debug.Log("BlurOff de start");	
 }
 
@@ -27,7 +27,7 @@ public GameObject joueur;
 			RenderSettings.fogDensity = fogDehorsDens;
 			RenderSettings.fogColor = fogDehorsCoul;
 	// BlurOff
-			((Behaviour)blurEffect.GetComponent("BlurEffect")).enabled=false;
+			((Behaviour)blurEffect.GetComponent("Dream")).enabled=false;
 					Debug.Log("BlurOff de trigger enter entree eau");	
 }
 }
