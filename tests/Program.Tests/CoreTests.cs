@@ -7,10 +7,9 @@ public class CoreTests
 {
 	public CoreTests() { Kit.ResetWorld(); }
 
-	// The game scene as the prefabs hold it: the NetworkController object (with the spawn
-	// controller beside it), the local player tagged Player and, under an inactive parent, the
-	// avatar prefab allianceF, used for both the local (DB_DefineLocalPlayer_02) and remote avatars.
-	static GameObject Scene(out DB_PlayerSpawnController_02 spawn)
+	// The room scene: the NetworkController object with the spawn controller, the local player
+	// and, under an inactive parent, the allianceF avatar prefab (local and remote).
+	static GameObject Scene()
 	{
 		GameObject prefabs = Kit.Obj("prefabs");
 		prefabs.SetActive(false);
@@ -26,7 +25,7 @@ public class CoreTests
 
 		GameObject net = Kit.Obj("NetworkController", "NetworkController");
 		net.AddComponent<NetworkController>();
-		spawn = net.AddComponent<DB_PlayerSpawnController_02>();
+		var spawn = net.AddComponent<DB_PlayerSpawnController_02>();
 		spawn.allianceF = allianceF.transform;
 		spawn.localPlayerObject = player.transform;
 		return player;
@@ -43,7 +42,7 @@ public class CoreTests
 	{
 		using Server server = Kit.StartServer();
 		var client = Kit.LoggedIn(server, "alice");
-		GameObject player = Scene(out _);
+		GameObject player = Scene();
 		client.JoinRoom("Room_01");
 
 		Assert.True(Kit.FramesUntil(() => Asked(server, "loDa")));
@@ -58,15 +57,14 @@ public class CoreTests
 		Assert.Empty(Errors());
 	}
 
-	// Job 5: another user entering the room is asked for (ASY RmDa [name, id]); the RmDa reply
-	// creates remote_<id>, which starts receiving and asks that user for its transform ("f");
-	// the user's leaving destroys it.
+	// Job 5: a user entering asks ASY RmDa [name, id]; the reply creates remote_<id>, which
+	// plays idle and asks that user for its transform ("f"); the user's leaving destroys it.
 	[Fact]
 	public void RemotePlayerAppearsFromRmDaAndGoesWhenLeaving()
 	{
 		using Server server = Kit.StartServer();
 		var client = Kit.LoggedIn(server, "alice");
-		Scene(out _);
+		Scene();
 		client.JoinRoom("Room_01");
 		Assert.True(Kit.FramesUntil(() => Asked(server, "InRm")));
 
@@ -83,12 +81,12 @@ public class CoreTests
 
 		bob.Dispose();
 		Assert.True(Kit.FramesUntil(() => remote == null));
-		// No script of the game receives GetAvatarName (left as found): Unity logs that and goes on.
+		// No script of the game receives GetAvatarName (left as found).
 		Assert.All(Errors(), e => Assert.Contains("GetAvatarName has no receiver", e));
 	}
 
-	// Job 8: Ctrl+Alt shows the chat; Enter, text, Enter sends the public message and lists
-	// "me: text"; the other player's public message is listed as "other: text".
+	// Job 8: Ctrl+Alt shows the chat, Enter/text/Enter sends and lists "me: text", the other's
+	// message is listed as "other: text"; Ctrl+Alt again hides it.
 	[Fact]
 	public void ChatSendsOneselfsLineAndListsTheOthers()
 	{
@@ -102,6 +100,7 @@ public class CoreTests
 		client.JoinRoom("Room_01");
 		Assert.True(Kit.FramesUntil(() => client.GetActiveRoom() != null));
 		using Peer other = new Peer(server, "other", "Room_01");
+		Kit.Until(() => server.Requests.Any(r => r.Kind == "join" && r.UserName == "other"));
 
 		Host.PressKey(KeyCode.LeftControl);
 		Host.Frame();
@@ -114,7 +113,7 @@ public class CoreTests
 		Host.Frame();
 		Host.Type("text", "hello");
 		Host.Frame();
-		Assert.True(player.GetComponent<MAv_UniversalMove_01>().enterKey); // the mover leaves the keys to the chat
+		Assert.True(player.GetComponent<MAv_UniversalMove_01>().enterKey);
 		Host.SendKeyEvent(KeyCode.Return);
 		Host.Frames(2);
 		Assert.True(Host.WasDrawn("me: hello"));
@@ -129,6 +128,282 @@ public class CoreTests
 		Host.PressKey(KeyCode.LeftAlt);
 		Host.Frames(2);
 		Assert.False(Host.WasDrawn("other: hi"));
+		Assert.Empty(Errors());
+	}
+
+	// The cursor staying over the object: OnMouseOver every frame.
+	sealed class Hover : MonoBehaviour { void Update() { Host.Send(gameObject, "OnMouseOver"); } }
+
+	// A scene to leave: the Player (off the camera's line), the main camera, the NetworkController.
+	static GameObject TravelScene()
+	{
+		GameObject player = Kit.Obj("Player", "Player");
+		player.transform.position = new Vector3(0, 0, -5);
+		player.AddComponent<BoxCollider>();
+		player.AddComponent<Animation>();
+		GameObject cam = Kit.Obj("Camera", "MainCamera");
+		cam.AddComponent<Camera>();
+		cam.AddComponent<Animation>();
+		Kit.Obj("NetworkController", "NetworkController").AddComponent<DB_PlayerSpawnController_02>();
+		return player;
+	}
+
+	// Job 19: the Player entering stores the arrival point and lands there, remote avatars go,
+	// and the level loads after the 3 s fade, or at once when asynch.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void TransferTriggerStoresTheArrivalAndLoadsTheLevel(bool asynch)
+	{
+		GameObject player = TravelScene();
+		GameObject remote = Kit.Obj("remote_7", "Humanoid");
+		var transfer = Kit.Obj("transfer").AddComponent<TransferToSceneTrigger>();
+		transfer.nextScene = TransferToSceneTrigger.Scene.EnchantedForestDay;
+		transfer.transferToPosition = new Vector3(10, 0, 20);
+		transfer.randomSurface = 1;
+		transfer.YRotationAtArrival = 90;
+		transfer.asynch = asynch;
+		Host.Frame();
+
+		Host.Send(transfer.gameObject, "OnTriggerEnter", player);
+		Assert.Equal(new Vector3(10, 0, 20), StaticSwitches.arrivingPosition);
+		Assert.Equal(90f, StaticSwitches.arrivingRotation);
+		Assert.Equal(new Vector3(10, 0, 20), player.transform.position);
+		Host.RunFor(2.9f);
+		Assert.True(remote == null);
+		Assert.Equal(asynch ? "EFBD" : "", Host.LoadedLevel);
+		Host.RunFor(0.2f);
+		Assert.Equal(new[] { "EFBD" }, Host.LoadedLevels);
+		Assert.Empty(Errors());
+	}
+
+	// Job 19: a click on a "transfert" collider stores a point near transferToPosition, moves
+	// the player there after the camera's second, then loads through the fade.
+	[Fact]
+	public void ClickOnATransferColliderMovesThePlayerThenLoads()
+	{
+		GameObject player = TravelScene();
+		GameObject door = Kit.Obj("door", "transfert");
+		door.transform.position = new Vector3(0, 0, 10);
+		door.AddComponent<BoxCollider>();
+		var click = door.AddComponent<DirectClickToNextScene>();
+		click.nextScene = DirectClickToNextScene.Scene.Vimana;
+		click.transferToPosition = new Vector3(10, 0, 20);
+		Host.Frame();
+
+		Host.SetMousePosition(new Vector3(Screen.width / 2f, Screen.height / 2f, 0));
+		Host.TapKey(KeyCode.Mouse0);
+		Host.Frame();
+		Vector3 arrival = StaticSwitches.arrivingPosition;
+		Assert.InRange(arrival.x, 10, 12);
+		Assert.InRange(arrival.z, 20, 22);
+		Host.RunFor(1.02f);
+		Assert.Equal(arrival, player.transform.position);
+		Host.RunFor(3.1f);
+		Assert.Equal(new[] { "Vimana" }, Host.LoadedLevels);
+		Assert.Empty(Errors());
+	}
+
+	// Job 19: only the Player, once, adds Celestiame_MS, arriving at the linked spawn point.
+	[Fact]
+	public void FirstSceneIsAddedOnceForThePlayer()
+	{
+		GameObject player = TravelScene();
+		GameObject rock = Kit.Obj("rock");
+		rock.AddComponent<BoxCollider>();
+		GameObject spawn = Kit.Obj("spawn");
+		spawn.transform.position = new Vector3(3, 4, 5);
+		GameObject gate = Kit.Obj("gate");
+		gate.SetActive(false);
+		var first = gate.AddComponent<LoadFirstScene>();
+		first.followingArrivalPoint = true;
+		first.spawnPointLinked = spawn.transform;
+		gate.SetActive(true);
+
+		Host.Send(gate, "OnTriggerEnter", rock);
+		Host.Frames(3);
+		Assert.Empty(Host.LoadedLevels);
+		Host.Send(gate, "OnTriggerEnter", player);
+		Host.Send(gate, "OnTriggerEnter", player);
+		Host.Frames(3);
+		Assert.Equal(new[] { "Celestiame_MS" }, Host.LoadedLevels);
+		Assert.True(player != null);
+		Assert.Equal(new Vector3(3, 4, 5), StaticSwitches.arrivingPosition);
+		Assert.True(StaticSwitches.activated);
+	}
+
+	// Job 19, the near-copies of both parts: a trigger (through the fade), a click on the
+	// object or a GUI button loads the script's level (LoadLevelExoticaFade: the next test).
+	[Theory]
+	[InlineData("LoadLevelCiteVaisseau", null, "CiteVaisseau")]
+	[InlineData("LoadLevelEnchantedForest", null, "EnchantedForest")]
+	[InlineData("LoadLevelStationCosmic", null, "StationCosmique")]
+	[InlineData("LoadLevelAuberge", null, "Auberge")]
+	[InlineData("LoadLevelCosmicLife", null, "CosmicLife")]
+	[InlineData("LoadLevelEFN", null, "EnchantedForest")]
+	[InlineData("LoadLevelExotica", null, "Exotica")]
+	[InlineData("LoadLevelStationCosmique", null, "StationCosmique")]
+	[InlineData("LoadLevelUTO", null, "UnitaryTempleOne2")]
+	[InlineData("LoadLevelButton", "Auberge", "Auberge")]
+	[InlineData("LoadLevelButtonTextureEFN", "EnchantedForest", "EnchantedForest")]
+	[InlineData("LoadLevelButtonTextureEFN1", "EnchantedForest", "EnchantedForest")]
+	[InlineData("LoadLevelButtonTextureExotica", "Exotica", "Exotica")]
+	[InlineData("LoadLevelButtonTextureUTO", "UnitaryTempleOne", "CosmicLife")]
+	public void LevelLoadersLoadTheirLevel(string script, string button, string level)
+	{
+		GameObject player = Kit.Obj("Player", "Player");
+		player.AddComponent<BoxCollider>();
+		GameObject go = Kit.Obj("loader");
+		Component loader = go.AddComponent(typeof(StaticSwitches).Assembly.GetType(script));
+		loader.GetType().GetField("btnTexture")?.SetValue(loader, new Texture2D(1, 1));
+
+		if (button != null) Host.ClickButton(button);
+		else if (loader.GetType().GetMethod("OnMouseOver") != null) { go.AddComponent<Hover>(); Host.TapKey(KeyCode.Mouse0); }
+		else Host.Send(go, "OnTriggerEnter", player);
+		Host.RunFor(3.1f);
+		Assert.Equal(new[] { level }, Host.LoadedLevels);
+		Assert.Empty(Errors());
+	}
+
+	// The fade: only the Player starts LoadLevelExoticaFade; a load asked during a fade is
+	// ignored; the fader survives the load, goes after fading in, and can fade again.
+	[Fact]
+	public void FadeIgnoresASecondLoadAndRemovesItselfAfter()
+	{
+		GameObject player = Kit.Obj("Player", "Player");
+		player.AddComponent<BoxCollider>();
+		GameObject rock = Kit.Obj("rock");
+		rock.AddComponent<BoxCollider>();
+		var exotica = Kit.Obj("toExotica").AddComponent<LoadLevelExoticaFade>();
+		exotica.destination = new Vector3(1, 2, 3);
+		GameObject cite = Kit.Obj("toCite");
+		cite.AddComponent<LoadLevelCiteVaisseau>();
+
+		Host.Send(exotica.gameObject, "OnTriggerEnter", rock);
+		Assert.True(GameObject.Find("AutoFade") == null);
+		Host.Send(exotica.gameObject, "OnTriggerEnter", player);
+		Assert.Equal(new Vector3(1, 2, 3), player.transform.position);
+		Host.RunFor(1);
+		Host.Send(cite, "OnTriggerEnter", rock);
+		Host.RunFor(2.1f);
+		Assert.Equal(new[] { "Exotica" }, Host.LoadedLevels);
+		Assert.True(GameObject.Find("AutoFade") != null);
+		Host.RunFor(1.05f);
+		Assert.True(GameObject.Find("AutoFade") == null);
+
+		AutoFade.LoadLevel("Vimana", 0, 0, Color.black);
+		Host.Frames(2);
+		Assert.Equal("Vimana", Host.LoadedLevel);
+	}
+
+	// Job 19: the bar draws once startLoad is set, filled to bargraphSpeed_2 clamped to 1; the
+	// overlay shows on show(), a second LoadingScreen goes and hides it; it outlives a load.
+	[Fact]
+	public void LoadingBarAndScreenShowOnlyWhenAsked()
+	{
+		var bar = Kit.Obj("bar").AddComponent<LoadingBarGraph>();
+		bar.bargraphSpeed_2 = 0.5f;
+		Host.Frame();
+		Assert.False(Host.WasDrawn("%"));
+		bar.startLoad = true;
+		Host.Frame();
+		Assert.True(Host.WasDrawn("% 50"));
+		bar.bargraphSpeed_2 = 3;
+		Host.Frame();
+		Assert.True(Host.WasDrawn("% 100"));
+
+		GameObject screen = Kit.Obj("screen");
+		screen.SetActive(false);
+		screen.AddComponent<LoadingScreen>().texture = new Texture2D(1, 1);
+		screen.SetActive(true);
+		GUITexture overlay = screen.GetComponent<GUITexture>();
+		Assert.False(overlay.enabled);
+		LoadingScreen.show();
+		Assert.True(overlay.enabled);
+		GameObject second = Kit.Obj("screen2");
+		second.AddComponent<LoadingScreen>();
+		Host.Frame();
+		Assert.True(second == null);
+		Assert.False(overlay.enabled);
+		Application.LoadLevel("Next");
+		Assert.True(overlay != null);
+	}
+
+	// The main camera, the two home points and the player carrying the stone.
+	static GameObject HomeScene<T>() where T : MonoBehaviour
+	{
+		GameObject cam = Kit.Obj("Camera", "MainCamera");
+		cam.AddComponent<Animation>();
+		Kit.Obj("home").transform.position = new Vector3(1, 0, 1);
+		Kit.Obj("gm").transform.position = new Vector3(2, 0, 2);
+		GameObject player = Kit.Obj("Player", "Player");
+		player.AddComponent<Animation>();
+		T stone = player.AddComponent<T>();
+		typeof(T).GetField("homePoint").SetValue(stone, GameObject.Find("home"));
+		typeof(T).GetField("GM_HomePoint").SetValue(stone, GameObject.Find("gm"));
+		return player;
+	}
+
+	// Job 20: the Home button, drawn while display is on, moves the player to homePoint
+	// (GM_HomePoint for level code 111111) after the camera's second.
+	[Theory]
+	[InlineData("000001", "home")]
+	[InlineData("111111", "gm")]
+	public void HomeButtonTakesThePlayerHomeAfterTheCamera(string levelCode, string point)
+	{
+		GameObject player = HomeScene<PierreDeFoyer>();
+		StaticSwitches.levelCode = levelCode;
+		Host.Frame();
+		Assert.False(Host.WasDrawn("Home"));
+
+		StaticSwitches.display = true;
+		Host.ClickButton("Home");
+		Host.Frames(2);
+		Assert.Equal(new Vector3(0, 0, 0), player.transform.position);
+		Host.RunFor(1);
+		Assert.Equal(GameObject.Find(point).transform.position, player.transform.position);
+		Assert.True(player.animation.IsPlaying("Vitesse1"));
+		Assert.Empty(Errors());
+	}
+
+	// Job 20: while switchGUI is on the button only raises the alert, cleared with switchGUI.
+	[Fact]
+	public void HomeButtonIsRefusedWhileSeated()
+	{
+		GameObject player = HomeScene<PierreDeFoyer>();
+		StaticSwitches.display = true;
+		StaticSwitches.switchGUI = true;
+		Host.ClickButton("Home");
+		Host.Frames(2);
+		Assert.True(Host.WasDrawn("offSeat"));
+		Host.RunFor(1.1f);
+		Assert.Equal(new Vector3(0, 0, 0), player.transform.position);
+
+		StaticSwitches.switchGUI = false;
+		Host.Frame();
+		Assert.False(StaticSwitches.alert);
+		Assert.False(Host.WasDrawn("offSeat"));
+	}
+
+	// Job 20: PierreDeFoyer_MS moves to homePoint in room 33; elsewhere to destination, then
+	// loads homeScene through the fade.
+	[Theory]
+	[InlineData(33)]
+	[InlineData(5)]
+	public void HomeStoneOfMSLoadsTheHomeSceneOutsideRoom33(int room)
+	{
+		GameObject player = HomeScene<PierreDeFoyer_MS>();
+		var stone = player.GetComponent<PierreDeFoyer_MS>();
+		stone.homeScene = PierreDeFoyer_MS.Scene.Vimana;
+		stone.destination = new Vector3(4, 0, 4);
+		StaticSwitches.InRoomId = room;
+		StaticSwitches.display = true;
+		Host.ClickButton("Home");
+		Host.Frames(2);
+		Host.RunFor(1.05f);
+		Assert.Equal(room == 33 ? new Vector3(1, 0, 1) : new Vector3(4, 0, 4), player.transform.position);
+		Host.RunFor(3.1f);
+		Assert.Equal(room == 33 ? new string[0] : new[] { "Vimana" }, Host.LoadedLevels);
 		Assert.Empty(Errors());
 	}
 }
