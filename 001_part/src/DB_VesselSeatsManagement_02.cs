@@ -4,7 +4,7 @@ using SmartFoxClientAPI;
 
 /// <summary>
 /// On each flyship seat (tag chair00 and its siblings): seats the remote passengers the "SSY"
-/// replies name, and keeps whether the seat is taken.
+/// replies name, and keeps whether the seat is taken. A pilot on chair00 carries the vessel.
 /// </summary>
 public class DB_VesselSeatsManagement_02 : MonoBehaviour
 {
@@ -26,7 +26,12 @@ public class DB_VesselSeatsManagement_02 : MonoBehaviour
 	public void UnInstallPax(string paxId, string seat)
 	{
 		GameObject pax = GameObject.Find("remote_" + paxId);
-		if (pax != null && pax.transform.parent == transform)
+		GameObject vessel = GameObject.FindWithTag("Vessel");
+		if (pax != null && vessel.transform.parent == pax.transform)
+		{
+			vessel.transform.parent = null;
+		}
+		else if (pax != null && pax.transform.parent == transform)
 		{
 			pax.transform.parent = null;
 		}
@@ -53,9 +58,18 @@ public class DB_VesselSeatsManagement_02 : MonoBehaviour
 	{
 		GameObject pax = GameObject.Find("remote_" + paxId);
 		if (pax == null) return;
-		pax.transform.parent = transform;
 		pax.transform.position = transform.position;
 		pax.transform.rotation = transform.rotation;
+		// The pilot's seat (chair00): the vessel follows its pilot, as MoveVehicleMonoPlay makes it
+		// follow the local player, so DB_PlayerSpawnController_02 sees who drives it.
+		if (CompareTag("chair00"))
+		{
+			GameObject.FindWithTag("Vessel").transform.parent = pax.transform;
+		}
+		else
+		{
+			pax.transform.parent = transform;
+		}
 		occupiedSeat = true;
 	}
 }
