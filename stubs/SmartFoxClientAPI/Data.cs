@@ -6,6 +6,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text.Json;
 
+// The server stand-in writes its values in the same wire format.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("SmartFoxServer")]
+
 namespace SmartFoxClientAPI.Data
 {
     /// <summary>A room of the zone, as the server described it.</summary>
@@ -85,8 +88,6 @@ namespace SmartFoxClientAPI.Data
         }
 
         public int Size() { return values.Count; }
-
-        public ICollection<string> Keys() { return values.Keys; }
 
         public override string ToString()
         {

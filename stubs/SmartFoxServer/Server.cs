@@ -177,7 +177,7 @@ namespace SmartFoxServer
         /// SFSObjects. ArgumentException if the user is not logged in.</summary>
         public void SendXml(int userId, IDictionary<string, object> obj)
         {
-            lock (gate) Answer(Find(userId), "xml", w => WriteValue(w, obj ?? new Dictionary<string, object>()), Format(obj));
+            lock (gate) Answer(Find(userId), "xml", w => SmartFoxClientAPI.Data.Wire.WriteValue(w, obj ?? new Dictionary<string, object>()), Format(obj));
         }
 
         /// <summary>onExtensionResponse(text, "str") to every user in that room (none if no such room).</summary>
@@ -443,38 +443,6 @@ namespace SmartFoxServer
         private static void WriteRoom(Utf8JsonWriter w, Place p)
         {
             w.WriteStartObject(); w.WriteNumber("id", p.Id); w.WriteString("name", p.Name); w.WriteBoolean("priv", false); w.WriteEndObject();
-        }
-
-        private static void WriteValue(Utf8JsonWriter w, object v)
-        {
-            switch (v)
-            {
-                case null: w.WriteNullValue(); break;
-                case string s: w.WriteStringValue(s); break;
-                case bool b: w.WriteBooleanValue(b); break;
-                case IDictionary<string, object> d:
-                    w.WriteStartObject();
-                    foreach (KeyValuePair<string, object> kv in d) { w.WritePropertyName(kv.Key); WriteValue(w, kv.Value); }
-                    w.WriteEndObject();
-                    break;
-                case IDictionary d:
-                    w.WriteStartObject();
-                    foreach (DictionaryEntry e in d) { w.WritePropertyName(Convert.ToString(e.Key, CultureInfo.InvariantCulture)); WriteValue(w, e.Value); }
-                    w.WriteEndObject();
-                    break;
-                case IEnumerable list:
-                    w.WriteStartArray();
-                    foreach (object item in list) WriteValue(w, item);
-                    w.WriteEndArray();
-                    break;
-                case int or long or short or byte or sbyte or uint or ushort:
-                    w.WriteNumberValue(Convert.ToInt64(v, CultureInfo.InvariantCulture)); break;
-                case float f when float.IsFinite(f): w.WriteNumberValue(f); break;
-                case double x when double.IsFinite(x): w.WriteNumberValue(x); break;
-                case decimal m: w.WriteNumberValue(m); break;
-                case IFormattable f: w.WriteStringValue(f.ToString(null, CultureInfo.InvariantCulture)); break;
-                default: w.WriteStringValue(v.ToString()); break;
-            }
         }
 
         private static Dictionary<string, object> ToDictionary(JsonElement e)
