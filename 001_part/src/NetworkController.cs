@@ -61,9 +61,10 @@ public class NetworkController : MonoBehaviour
 			return;
 		}
 		GameObject remote = GameObject.Find("remote_" + sender.GetId());
-		if (remote != null && remote.GetComponent<NetworkTransformReceiver>() != null)
+		NetworkTransformReceiver receiver = remote != null ? remote.GetComponent<NetworkTransformReceiver>() : null;
+		if (receiver != null)
 		{
-			remote.GetComponent<NetworkTransformReceiver>().ReceiveTransform(data);
+			receiver.ReceiveTransform(data);
 		}
 	}
 
