@@ -333,16 +333,29 @@ internal static class Engine
             foreach (var mb in x.components.OfType<MonoBehaviour>().ToList()) if (!mb.awoken && !mb.destroyed) Wake(mb);
         return (Object)map[original];
     }
+    // As Unity does: engine components keep all their state; a script's clone gets copies of the
+    // fields Unity serializes (public, not [NonSerialized], of a type Unity serializes), references
+    // into the original's hierarchy pointed at the copy; every other field keeps its initializer's value.
     static void CopyFields(object from, object to, Dictionary<object, object> map)
     {
         var engine = typeof(Object).Assembly;
         for (var t = from.GetType(); t != null && t != typeof(Object); t = t.BaseType)
             foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 #pragma warning disable SYSLIB0050
-                if (!(t.Assembly == engine && ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly)))
-                    f.SetValue(to, Map(f.GetValue(from), map));
+                if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly
+                    && (t.Assembly == engine || (f.IsPublic && Serialized(f.FieldType))))
 #pragma warning restore SYSLIB0050
+                    f.SetValue(to, Map(f.GetValue(from), map));
     }
+    static bool Serialized(Type t)
+    {
+        if (Element(t) is Type e) return Element(e) == null && Serialized(e);
+        return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+            || t.IsClass && !t.IsAbstract && !t.IsGenericType && t.IsDefined(typeof(SerializableAttribute), false)
+               && !t.Assembly.GetName().Name.StartsWith("System");
+    }
+    static Type Element(Type t) =>
+        t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
     static object Map(object v, Dictionary<object, object> map)
     {
         switch (v)
@@ -358,6 +371,10 @@ internal static class Engine
                 var list = (IList)Activator.CreateInstance(v.GetType());
                 foreach (var x in l) list.Add(Map(x, map));
                 return list;
+            case var x when x.GetType().IsClass && !(x is string) && x.GetType().Assembly != typeof(Object).Assembly && Serialized(x.GetType()):
+                var copy = Activator.CreateInstance(x.GetType(), true);
+                CopyFields(x, copy, map);
+                return copy;
             default: return v;
         }
     }

@@ -85,6 +85,31 @@ public class CoreTests
 		Assert.All(Errors(), e => Assert.Contains("GetAvatarName has no receiver", e));
 	}
 
+	// Job 6: two players of one avatar type, each spawned from the allianceF prefab, each move
+	// their own remote avatar.
+	[Fact]
+	public void RemoteAvatarsOfOnePrefabFollowTheirOwnPlayers()
+	{
+		using Server server = Kit.StartServer();
+		var client = Kit.LoggedIn(server, "alice");
+		Scene();
+		client.JoinRoom("Room_01");
+		Assert.True(Kit.FramesUntil(() => Asked(server, "InRm")));
+		using Peer bob = new Peer(server, "bob", "Room_01");
+		using Peer carol = new Peer(server, "carol", "Room_01");
+		foreach ((Peer p, string name) in new[] { (bob, "bob"), (carol, "carol") })
+		{
+			server.SendStr(client.myUserId, "RmDa%x%B%F%" + p.Id + "%alice%" + p.Id + "%" + name);
+			Assert.True(Kit.FramesUntil(() => GameObject.Find("remote_" + p.Id) != null));
+		}
+
+		bob.SendObject(new { _cmd = "t", x = 1.0, y = 0.0, z = 0.0, rx = 0.0, ry = 0.0, rz = 0.0, rw = 1.0 });
+		Assert.True(Kit.FramesUntil(() => GameObject.Find("remote_" + bob.Id).transform.position.x == 1));
+		carol.SendObject(new { _cmd = "t", x = 2.0, y = 0.0, z = 0.0, rx = 0.0, ry = 0.0, rz = 0.0, rw = 1.0 });
+		Assert.True(Kit.FramesUntil(() => GameObject.Find("remote_" + carol.Id).transform.position.x == 2));
+		Assert.Equal(1, GameObject.Find("remote_" + bob.Id).transform.position.x);
+	}
+
 	// Job 8: Ctrl+Alt shows the chat, Enter/text/Enter sends and lists "me: text", the other's
 	// message is listed as "other: text"; Ctrl+Alt again hides it.
 	[Fact]
