@@ -1,8 +1,9 @@
 // A plain stand-in of the game server the SmartFox client talks to. It keeps one zone: users (ids
 // given at login: 1, 2, 3...), rooms (created when first joined) and the users in each room. It
-// answers login, logout, the room list and joins, relays public messages and objects to the other
-// users of a room, and prints and records every request. The game's extensions (MSY, LSY, ASY,
-// TSY, PSY, RSY, OSY, SSY, NSY) are not rebuilt: their requests are only printed and recorded,
+// answers login (again on a connection still in no room, as after logKO), logout, the room list
+// and joins, relays public messages and objects to the other users of a room, and prints and
+// records every request. The game's extensions (MSY, LSY, ASY, TSY, PSY, RSY, OSY, SSY, NSY) are
+// not rebuilt: their requests are only printed and recorded,
 // and the operator (console or tests, through this API) sends their answers.
 // Wire format: one JSON object per line, UTF-8, both ways (see SmartFoxClientAPI/SmartFoxClient.cs).
 using System;
@@ -358,6 +359,8 @@ namespace SmartFoxServer
             r.Data["zone"] = m.TryGetProperty("zone", out JsonElement z) ? z.GetString() : null;
             r.Data["pass"] = m.TryGetProperty("pass", out JsonElement p) ? p.GetString() : null;
             string error = null;
+            // A login still in no room (the game's server may have answered logKO) is replaced.
+            if (c.User != null && c.User.Room == null) { users.Remove(c.User.Id); c.User = null; }
             if (c.User != null) error = "Already logged in as " + c.User.Name;
             else if (name.Length == 0) error = "Empty user name";
             else if (users.Values.Any(u => u.Name == name)) error = "User name " + name + " is already logged in";

@@ -52,9 +52,10 @@ public class AccountTests
 		Assert.NotNull(server.WaitFor(r => r.Kind == "roomList"));
 	}
 
-	// Job 1, error paths: logKO (login sent with Enter) shows the error text and loads nothing.
+	// Job 1, error paths: logKO (login sent with Enter) shows the error text and loads nothing;
+	// Login again, logOK, and Scene_00 loads.
 	[Fact]
-	public void LogKoShowsTheLoginError()
+	public void LogKoShowsTheLoginErrorAndLoginCanBeRetried()
 	{
 		using Server server = Kit.StartServer();
 		Connect(server.Port);
@@ -68,6 +69,14 @@ public class AccountTests
 		Assert.True(Kit.FramesUntil(() => Host.WasDrawn("Error with the Login process")));
 		Host.Frames(5);
 		Assert.Equal("", Host.LoadedLevel);
+
+		int first = server.UserId("bob");
+		Host.Type("Password", "pw");
+		Host.Frame();
+		Host.ClickButton("Login");
+		Assert.True(Kit.FramesUntil(() => server.UserId("bob") > first));
+		server.SendStr(server.UserId("bob"), "logOK");
+		Assert.True(Kit.FramesUntil(() => Host.LoadedLevel == "Scene_00"));
 	}
 
 	// Job 1: a port where nothing listens shows the client's connection error.
