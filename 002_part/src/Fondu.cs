@@ -8,10 +8,14 @@ public class Fondu : MonoBehaviour
 
 	public virtual void WtoTran()
 	{
+		// tex needs an Animation component with a "FonduOut" clip.
+		tex.animation.Play("FonduOut");
 	}
 
 	public virtual void TrantoW()
 	{
+		// tex needs an Animation component with a "FonduIn" clip.
+		tex.animation.Play("FonduIn");
 	}
 
 	public virtual void Main()

@@ -453,6 +453,21 @@ public class EffectsTests
 		Assert.Equal("FonduOut", Last(ft.tex));
 		Host.Send(ft.gameObject, "TrantoWTitre");
 		Assert.Equal("FonduIn", Last(ft.tex));
+		var fondu = Add<Fondu>("fondu");
+		fondu.tex = Anim("tex2");
+		Host.Send(fondu.gameObject, "WtoTran");
+		Assert.Equal("FonduOut", Last(fondu.tex));
+		Host.Send(fondu.gameObject, "TrantoW");
+		Assert.Equal("FonduIn", Last(fondu.tex));
+
+		var alpha = Add<MeshRenderer>("alpha").gameObject;
+		alpha.renderer.material.color = Color.red;
+		alpha.AddComponent<ColorAlphaZero>();
+		alpha.AddComponent<ColorAlphaOne>();
+		Host.Send(alpha, "Azero");
+		Assert.Equal(new Color(1, 1, 1, 0), alpha.renderer.material.color);
+		Host.Send(alpha, "Aone");
+		Assert.Equal(Color.white, alpha.renderer.material.color);
 
 		var snd = Anim("snd");
 		snd.AddComponent<PlaySound>();
