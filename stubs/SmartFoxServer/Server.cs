@@ -3,8 +3,8 @@
 // answers login (again on a connection still in no room, as after logKO), logout, the room list
 // and joins, relays public messages and objects to the other users of a room, and prints and
 // records every request. The game's extensions (MSY, LSY, ASY, TSY, PSY, RSY, OSY, SSY, NSY) are
-// not rebuilt: their requests are only printed and recorded,
-// and the operator (console or tests, through this API) sends their answers.
+// not rebuilt: their requests are only printed and recorded, and the operator (console or tests,
+// through this API) sends their answers.
 // Wire format: one JSON object per line, UTF-8, both ways (see SmartFoxClientAPI/SmartFoxClient.cs).
 using System;
 using System.Collections;
@@ -456,20 +456,14 @@ namespace SmartFoxServer
             return d;
         }
 
+        /// <summary>Objects and arrays as plain dictionaries and lists; other values as the client reads them.</summary>
         private static object ToValue(JsonElement e)
         {
             switch (e.ValueKind)
             {
-                case JsonValueKind.String: return e.GetString();
-                case JsonValueKind.Number:
-                    if (e.TryGetInt32(out int i)) return i;
-                    if (e.TryGetInt64(out long l)) return l;
-                    return e.GetDouble();
-                case JsonValueKind.True: return true;
-                case JsonValueKind.False: return false;
                 case JsonValueKind.Object: return ToDictionary(e);
                 case JsonValueKind.Array: return e.EnumerateArray().Select(ToValue).ToList();
-                default: return null;
+                default: return SmartFoxClientAPI.Data.Wire.ReadValue(e);
             }
         }
 
