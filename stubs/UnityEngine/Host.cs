@@ -371,7 +371,7 @@ internal static class Engine
                 var list = (IList)Activator.CreateInstance(v.GetType());
                 foreach (var x in l) list.Add(Map(x, map));
                 return list;
-            case var x when x.GetType().IsClass && !(x is string) && x.GetType().Assembly != typeof(Object).Assembly && Serialized(x.GetType()):
+            case var x when x.GetType().IsClass && !(x is string) && Serialized(x.GetType()):
                 var copy = Activator.CreateInstance(x.GetType(), true);
                 CopyFields(x, copy, map);
                 return copy;
