@@ -101,7 +101,7 @@ sealed class Peer : IDisposable
 				while ((line = reader.ReadLine()) != null)
 					lock (received) received.Add(JsonDocument.Parse(line).RootElement.Clone());
 			}
-			catch (IOException) { }
+			catch (Exception e) when (e is IOException || e is ObjectDisposedException) { } // closed by Dispose
 		}) { IsBackground = true }.Start();
 		Send(new { t = "login", zone = "Synthetic_MS", name = name, pass = "pw" });
 		Kit.Until(() => server.UserId(name) > 0);
