@@ -49,12 +49,13 @@ public class FadeSpell1 : MonoBehaviour {
             color.a = num;
             renderer.material.color = color;
         }
-        // switchMode stays false only when switchOn is false, so only that mode ever fades out.
-        // The timer starts on the first frame, not after waitStart: with waitStart 3 and timeLine
-        // 10, fade-in starts at 3s and fade-out at 10s.
+        // switchMode stays false only when switchOn is false, so only that mode ever fades out;
+        // it is then set so the timer starts once. The timer starts on the first frame, not after
+        // waitStart: with waitStart 3 and timeLine 10, fade-in starts at 3s and fade-out at 10s.
         if(!switchMode)
         {
             timeLineDoor = true;
+            switchMode = true;
         }
         if(renderer.material.color.a >= 1)
         {

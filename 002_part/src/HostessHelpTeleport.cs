@@ -127,6 +127,7 @@ public class HostessHelpTeleport : MonoBehaviour {
 				if(GUI.Button(new Rect (40, 60, 220, 30), "Devant les lofts à louer")){
 					StartCoroutine(Teleport1());
 					ecranTeleport = false;	
+					interro.active = true;
 			};
 				if(GUI.Button(new Rect (40, 100, 220, 30), "Devant la grotte aux fées")){
 					StartCoroutine(Teleport2());

@@ -19,10 +19,9 @@ public class LoadLevelButtonTextureUTO : MonoBehaviour
 		{
 			Debug.Log("Clicked the button with an image");
 		}
-		// The label is only display text. The click loads the CosmicLife scene.
 		if (GUI.Button(new Rect(10, 105, 120, 30), "UnitaryTempleOne"))
 		{
-			Application.LoadLevel("CosmicLife");
+			Application.LoadLevel("UnitaryTempleOne");
 		}
 	}
 

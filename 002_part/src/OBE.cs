@@ -30,8 +30,8 @@ public class OBE : MonoBehaviour
 		// it spans x 1180–1240, y 670–700.
 		if (GUI.Button(new Rect(Screen.width - 100, Screen.height - 50, 60, 30), "OBE/IBE"))
 		{
-			// switchy flips only after each coroutine's 0.3 s wait, so it shows which state
-			// finished last.
+			// switchy flips as each coroutine starts, so a second click during the 0.3 s wait
+			// turns back instead of spawning a second ether clone.
 			if (!switchy)
 			{
 				StartCoroutine_Auto(EtherOn());
@@ -55,6 +55,7 @@ public class OBE : MonoBehaviour
 	{
 		Debug.Log("SUIS DANS IF");
 		flash.active = true;
+		switchy = true;
 		yield return new WaitForSeconds(0.3f);
 		Transform etherCreature = (Transform)Instantiate(etherique, cordon.position, cordon.rotation);
 		etherique.transform.position = cordon.position;
@@ -72,7 +73,6 @@ public class OBE : MonoBehaviour
 		switchCam.active = true;
 		cam1.active = false;
 		cam2.active = true;
-		switchy = true;
 	}
 
 	public virtual System.Collections.IEnumerator EtherOff()
@@ -80,6 +80,7 @@ public class OBE : MonoBehaviour
 		Debug.Log("SUIS DANS ELSE AVANT DESTROY");
 		flash.active = true;
 		flash.active = false;
+		switchy = false;
 		yield return new WaitForSeconds(0.3f);
 		// Re-enables the controls that EtherOn turned off, using the same component names.
 		RuntimeServices.SetProperty(formel.GetComponent("MAv_UniversalMove_01"), "enabled", true);
@@ -89,7 +90,6 @@ public class OBE : MonoBehaviour
 		switchCam.active = false;
 		cam1.active = true;
 		cam2.active = false;
-		switchy = false;
 	}
 
 	public virtual void Main()

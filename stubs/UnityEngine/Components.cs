@@ -133,6 +133,7 @@ public class RenderTexture : Texture
 {
     public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
     public bool Create() => true;
+    public void Release() { }
 }
 // No video is decoded: Play/Stop only set isPlaying.
 public class MovieTexture : Texture

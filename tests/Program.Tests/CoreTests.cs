@@ -273,7 +273,7 @@ public class CoreTests
 	[InlineData("LoadLevelButtonTextureEFN", "EnchantedForest", "EnchantedForest")]
 	[InlineData("LoadLevelButtonTextureEFN1", "EnchantedForest", "EnchantedForest")]
 	[InlineData("LoadLevelButtonTextureExotica", "Exotica", "Exotica")]
-	[InlineData("LoadLevelButtonTextureUTO", "UnitaryTempleOne", "CosmicLife")]
+	[InlineData("LoadLevelButtonTextureUTO", "UnitaryTempleOne", "UnitaryTempleOne")]
 	public void LevelLoadersLoadTheirLevel(string script, string button, string level)
 	{
 		GameObject player = Kit.Obj("Player", "Player");
