@@ -122,10 +122,9 @@ public class DB_LoginGUI : MonoBehaviour
 
 	        if (GUI.Button(new Rect(100, 166, 100, 24), "Connect") || (Event.current.type == EventType.keyDown && Event.current.character == '\n'))
 	        {
-	            connectionAttempt = true;
-	            // Convert.ToInt32 throws on a non-numeric port after connectionAttempt is already
-	            // set to true.
+	            // Convert.ToInt32 throws on a non-numeric port, so the fields stay up to correct it.
 	            smartFox.Connect(serverIP, System.Convert.ToInt32(serverPort));
+	            connectionAttempt = true;
 	        }
 	    }
 	    else

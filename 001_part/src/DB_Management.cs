@@ -104,4 +104,9 @@ public class DB_Management : MonoBehaviour {
     void OnExtensionResponse(object data, string type)
     {
     }
+
+    void OnDestroy()
+    {
+        UnSubscribeEvents();
+    }
 } // main structure

@@ -177,9 +177,8 @@ public class DB_Register : MonoBehaviour {
 			tribe = false;
 		}
 
-		// Enter matches both this and the Register condition below in the same pass, so a key
-		// press logs out here and also reaches the Register branch.
-		if(GUI.Button(new Rect(110, 520, 80, 40), "Back", guiStyleButtons) || (Event.current.type == EventType.KeyDown && Event.current.character == '\n')){
+		// Only the button goes back; Enter belongs to the Register condition below.
+		if(GUI.Button(new Rect(110, 520, 80, 40), "Back", guiStyleButtons)){
 			smartFoxClient.Logout();
 			Application.LoadLevel("login");
 		}
@@ -190,14 +189,12 @@ public class DB_Register : MonoBehaviour {
 			if(username == string.Empty || password == string.Empty || av == string.Empty || avG == string.Empty){
 				regProb = true;
 			} else {
+				regProb = false;
 				regWell = true;
-				// forward only turns true a second after a server reply, so this call can be sent
-				// again on each click until the reply and the delay have both come in.
+				// One request at a time: regist is cleared again only when the name is refused.
 				if(!regist){
 					AddLoginDataToDB(username, password, av, avG);
-					if(!wrongUsr && forward){
-						regist = true;
-					}
+					regist = true;
 				}
 			}
 		}
@@ -288,13 +285,13 @@ public class DB_Register : MonoBehaviour {
 					print(" the UserName is free! You can proceed further!");
 					wrongUsr = false;
 					// The coroutine sets forward after one second, which is when the success label
-					// appears; the logout sent next then returns to login through OnLogOut.
+					// appears; its logout a second later then returns to login through OnLogOut.
 					StartCoroutine(GiveSomeDelay(1f));
-					smartFoxClient.Logout();
 					break;
 				case "WrgUsr":
 					print(" the UserName already exists! Please choose a different one!");
 					wrongUsr = true;
+					regist = false;
 					// forward is still set after the delay, so a later accepted name depends on
 					// wrongUsr being cleared by the GdUsr reply.
 					StartCoroutine(GiveSomeDelay(1f));
@@ -306,5 +303,16 @@ public class DB_Register : MonoBehaviour {
 	private IEnumerator GiveSomeDelay(float waitTime){
 		yield return new WaitForSeconds(waitTime);
 		forward = true;
+		if(!wrongUsr){
+			yield return new WaitForSeconds(waitTime);
+			smartFoxClient.Logout();
+		}
+	}
+
+	/// <summary>
+	/// The events are static, so a screen left before the logout reply takes its handlers along.
+	/// </summary>
+	void OnDestroy(){
+		UnsubscribeEvents();
 	}
 }

@@ -24,6 +24,14 @@ static class Kit
 			f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 	}
 
+	// Whether one of the client's static events still holds a handler of target.
+	public static bool Subscribed(object target)
+	{
+		foreach (FieldInfo f in typeof(SFSEvent).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			if (f.GetValue(null) is Delegate d && Array.Exists(d.GetInvocationList(), h => h.Target == target)) return true;
+		return false;
+	}
+
 	public static GameObject Obj(string name, string tag = null, Transform parent = null)
 	{
 		GameObject go = new GameObject(name);
