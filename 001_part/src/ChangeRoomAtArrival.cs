@@ -68,11 +68,9 @@ public class ChangeRoomAtArrival : MonoBehaviour {
 		// others skip this lookup and their own room change.
 		if(!StaticSwitches.activated){
 			localPlayer = GameObject.FindGameObjectWithTag("Player");
-			// GetComponent is called before the null check below, so a scene with no Player tag
-			// stops Start here.
-			univMoveScrpt = localPlayer.GetComponent<MAv_UniversalMove_01>();
 			
 			 if ( localPlayer   != null ) {
+				univMoveScrpt = localPlayer.GetComponent<MAv_UniversalMove_01>();
 				Debug.Log(" LocalPlayer est present dans Start");
 				localPlayer.transform.Translate(Vector3.forward * Time.deltaTime);
 			}
@@ -164,9 +162,9 @@ public class ChangeRoomAtArrival : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Lowercase, so Unity never calls it each frame and passed is not updated by it.
+	/// passed shows the shared activation flag, refreshed each frame.
 	/// </summary>
-	void update(){
+	void Update(){
 		passed = StaticSwitches.activated;
 	}
 	
@@ -185,15 +183,16 @@ public class ChangeRoomAtArrival : MonoBehaviour {
 			StartCoroutine(ChangeRoom(nextRoom));
 			if(gravityNow){
 				localPlayer = GameObject.FindGameObjectWithTag("Player");
-				univMoveScrpt = localPlayer.GetComponent<MAv_UniversalMove_01>();
 				if ( localPlayer   != null ) {
+					univMoveScrpt = localPlayer.GetComponent<MAv_UniversalMove_01>();
 					Debug.Log(" LocalPlayer est present");
 					univMoveScrpt.gravityField = true;
 					}
 			}
 		}
-		// Not restricted to the player: any collider staying here gets its animation cross-faded,
-		// and a collider without an Animation component fails.
+		// Not restricted to the player: any collider staying here that carries an Animation gets
+		// it cross-faded.
+		if(other.animation != null)
 		switch(vitesse){
 			case SpeedFromHere.Vitesse_01:
 				other.animation.CrossFade("Vitesse1", 2f);

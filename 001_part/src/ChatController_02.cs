@@ -146,9 +146,10 @@ public class ChatController_02:MonoBehaviour
     
      void ControlMove(bool inv)
     {
-       // This runs on every window draw and needs an object tagged "Player" carrying
-       // MAv_UniversalMove_01.
+       // This runs on every window draw; until an object tagged "Player" exists there is no mover
+       // to set.
        GameObject player0 = GameObject.FindGameObjectWithTag("Player");
+       if (player0 == null) return;
        MAv_UniversalMove_01 anEnt = player0.GetComponent<MAv_UniversalMove_01>();
        anEnt.enterKey = !inv;
     }

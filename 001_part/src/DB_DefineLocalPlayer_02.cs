@@ -68,7 +68,7 @@ public class DB_DefineLocalPlayer_02:MonoBehaviour
 	   avOk = false;
 	   
 	   
-        // Handlers are attached in Awake and stay attached until OnApplicationQuit.
+        // Handlers are attached in Awake and stay attached until OnApplicationQuit or OnDestroy.
         SubscribeEvents();
         
         if(SmartFox.IsInitialized())
@@ -343,6 +343,11 @@ public class DB_DefineLocalPlayer_02:MonoBehaviour
         UnSubscribeEvents();
         avOk = false;
         created = false;
+    }
+
+    void OnDestroy ()
+    {
+        UnSubscribeEvents();
     }
     
 }

@@ -100,16 +100,15 @@ public class DB_FlyShipCentralCommand:MonoBehaviour
 	            case "VesPo":
                     string mokiId=splitData[2];
                     
-                    // VesPo fields are [3..5] for position and [6..9] for quaternion x, y, z, w.
-                    // Convert.ToSingle parses with the current culture, so the decimal separator
-                    // must match it.
-                    float itemX = System.Convert.ToSingle(splitData[3]);
-                    float itemY = System.Convert.ToSingle(splitData[4]);
-                    float itemZ = System.Convert.ToSingle(splitData[5]);
-                    float itemT = System.Convert.ToSingle(splitData[6]);
-                    float itemU = System.Convert.ToSingle(splitData[7]);
-                    float itemV = System.Convert.ToSingle(splitData[8]);
-                    float itemW = System.Convert.ToSingle(splitData[9]);
+                    // VesPo fields are [3..5] for position and [6..9] for quaternion x, y, z, w,
+                    // with a dot as the decimal separator whatever the machine's culture.
+                    float itemX = System.Convert.ToSingle(splitData[3], System.Globalization.CultureInfo.InvariantCulture);
+                    float itemY = System.Convert.ToSingle(splitData[4], System.Globalization.CultureInfo.InvariantCulture);
+                    float itemZ = System.Convert.ToSingle(splitData[5], System.Globalization.CultureInfo.InvariantCulture);
+                    float itemT = System.Convert.ToSingle(splitData[6], System.Globalization.CultureInfo.InvariantCulture);
+                    float itemU = System.Convert.ToSingle(splitData[7], System.Globalization.CultureInfo.InvariantCulture);
+                    float itemV = System.Convert.ToSingle(splitData[8], System.Globalization.CultureInfo.InvariantCulture);
+                    float itemW = System.Convert.ToSingle(splitData[9], System.Globalization.CultureInfo.InvariantCulture);
                     
                     PositioningVessel(mokiId, itemX, itemY, itemZ, itemT, itemU, itemV, itemW);
 	            break;  
@@ -203,6 +202,11 @@ public class DB_FlyShipCentralCommand:MonoBehaviour
     }
 
     void OnApplicationQuit ()
+    {
+        UnSubscribeEvents();
+    }
+
+    void OnDestroy ()
     {
         UnSubscribeEvents();
     }

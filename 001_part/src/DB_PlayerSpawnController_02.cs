@@ -344,7 +344,10 @@
 					this.demand_nam = serverArray[8];
 					idResSize = Int32.Parse(serverArray[9]);
 					
+					// The list may hold the local user too, who gets no remote avatar.
+					if(rem_dbSfsId != smartFox.myUserId){
 					SpawnRemotePlayer(rem_dbSfsId, rem_dbAvG, rem_dbAvTyp, rem_dbNam, demand_nam);
+					}
 					remotePlayerCount = remotePlayerCount + 1;
 					Debug.Log("dans RmPl, idResSize = " + idResSize + ", et remotePlayerCount = " + remotePlayerCount 
 							+ ", firstArrivalDone  = " + StaticSwitches.firstArrivalDone
@@ -729,7 +732,7 @@
 		yield return new WaitForSeconds(sec);
 		GameObject robot = GameObject.FindGameObjectWithTag("myRobot");
 		GameObject pilotSeat = GameObject.FindGameObjectWithTag("pilotSeat");
-		if (robot != null && onceOnly == false && remote.transform.IsChildOf(pilotSeat.transform))
+		if (robot != null && onceOnly == false && remote != null && remote.transform.IsChildOf(pilotSeat.transform))
 		{
 			SimpleMove06_Anims simple06 = robot.GetComponent<SimpleMove06_Anims>();
 			simple06.animation.CrossFade(remAnim);
@@ -819,12 +822,16 @@
 		
 	
 	/// <summary>
-	/// Unsubscribing happens only on quit, not on destroy, so a scene change leaves the handlers
-	/// attached.
+	/// Unsubscribing happens on quit and on destroy, so a scene change leaves no handler attached.
 	/// </summary>
 	private void OnApplicationQuit()
 	{
 		UnSubscribeEvents();
 		
+	}
+
+	private void OnDestroy()
+	{
+		UnSubscribeEvents();
 	}
 }

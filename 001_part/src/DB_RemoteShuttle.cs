@@ -187,10 +187,9 @@
 						if(ts.seatBusy == false)
 						{
 							// Hidden only when its seat is free, then shown again after
-							// hideShuttleTime seconds; localShuttle is overwritten by a later call
-							// before the coroutine ends.
+							// hideShuttleTime seconds; each coroutine keeps the shuttle it hid.
 							localShuttle.SetActiveRecursively(false);
-							StartCoroutine(HideLocalShuttleLittleTime(hideShuttleTime));
+							StartCoroutine(HideLocalShuttleLittleTime(hideShuttleTime, localShuttle));
 						}
 					}
 					
@@ -198,10 +197,10 @@
 				}
 		}
 		
-		private IEnumerator HideLocalShuttleLittleTime(float waitTime)
+		private IEnumerator HideLocalShuttleLittleTime(float waitTime, GameObject hiddenShuttle)
 		{
 			yield return new WaitForSeconds(waitTime);
-			localShuttle.SetActiveRecursively(true);
+			hiddenShuttle.SetActiveRecursively(true);
 		}
 		
 		
@@ -246,6 +245,11 @@
 		{
 			UnSubscribeEvents();
 			
+		}
+
+		private void OnDestroy()
+		{
+			UnSubscribeEvents();
 		}
 		
 	}

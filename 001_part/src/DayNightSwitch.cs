@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The Time button cycles four presets (1 aube, 2 jour, 3 crepuscule, 4 nuit). Each sets the
-/// skybox, ambient, fog density and fog colour, and enables that preset's active light group.
+/// skybox, ambient, fog density and fog colour, switches off the previous preset's active light
+/// group and enables its own.
 /// </summary>
 [ExecuteInEditMode()]
 public class DayNightSwitch : MonoBehaviour {
@@ -78,6 +79,7 @@ public class DayNightSwitch : MonoBehaviour {
 				 {
 				 allLights.SetActive(false);
 				 }
+				if(nuitActiveLights!=null)nuitActiveLights.SetActive(false);
 				if(aubeInactiveLights!=null)
 				{
 				aubeInactiveLights.SetActive(false);
@@ -98,6 +100,7 @@ public class DayNightSwitch : MonoBehaviour {
 				 {
 				 allLights.SetActive(false);
 				 }
+				if(aubeActiveLights!=null)aubeActiveLights.SetActive(false);
 				if(jourInactiveLights!=null)
 				 {
 				 jourInactiveLights.SetActive(false);
@@ -118,6 +121,7 @@ public class DayNightSwitch : MonoBehaviour {
 				 {
 				 allLights.SetActive(false);
 				 }
+				if(jourActiveLights!=null)jourActiveLights.SetActive(false);
 				if(crepusculeInactiveLights!=null)
 				 {
 				 crepusculeInactiveLights.SetActive(false);
@@ -134,6 +138,7 @@ public class DayNightSwitch : MonoBehaviour {
 				 RenderSettings.ambientLight=ambientLight_4;
 				 RenderSettings.fogDensity=fogDensity_4;
 				 RenderSettings.fogColor=fogColor_4;
+				if(crepusculeActiveLights!=null)crepusculeActiveLights.SetActive(false);
 				if(nuitInactiveLights!=null)
 				{
 				nuitInactiveLights.SetActive(false);

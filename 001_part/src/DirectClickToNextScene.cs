@@ -66,6 +66,7 @@ public class DirectClickToNextScene : MonoBehaviour
 	public float progression = 0f;
 
 	public bool passed = false;
+	private bool mouseWasDown;
 	private GameObject NtwkCtrl ;
 	private DB_PlayerSpawnController_02 DBPlaySpCtrl;
 	private DB_PersonalSpells_03 DBPersoSpells;
@@ -89,21 +90,26 @@ public class DirectClickToNextScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unity calls only Update with a capital U, so this method never runs on its own and passed
-	/// stays unchanged.
+	/// passed shows the shared activation flag, refreshed each frame.
 	/// </summary>
-	void update()
+	void Update()
 	{
 		passed = StaticSwitches.activated;
 	}
 
+	/// <summary>
+	/// A press of the button (the first physics step it is down) on this transfer collider starts
+	/// its transfer once, whatever other portals hold this script.
+	/// </summary>
 	void FixedUpdate()
 	{
-		if (Input.GetMouseButton(0))
+		bool pressed = Input.GetMouseButton(0) && !mouseWasDown;
+		mouseWasDown = Input.GetMouseButton(0);
+		if (pressed)
 		{
 			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition) ;
 			RaycastHit hit;
-			if (Physics.Raycast(ray, out hit) && hit.collider.tag == "transfert") 
+			if (Physics.Raycast(ray, out hit) && hit.collider.tag == "transfert" && hit.collider.gameObject == gameObject) 
 			{
 				// SendMessage runs OnMouseDown on every component of the hit object, so each
 				// transfer script on that collider starts its own transfer.
@@ -299,8 +305,10 @@ public class DirectClickToNextScene : MonoBehaviour
 			}
 			
 			AsyncOperation async = Application.LoadLevelAsync(nextLevel);
-			yield return async;
+			// activated is reset as the load starts: the new scene replaces this object, which
+			// ends the coroutine.
 			StaticSwitches.activated = false;
+			yield return async;
 			Debug.Log("Loading : " + nextLevel + " : complete");
 		}
 		

@@ -130,12 +130,13 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 	
 	void CheckPlayerType()
 	{
-		// Every child overwrites humanoid, so only the last child decides. With no children,
-		// avatarTypeDone stays false and this check repeats every frame.
+		// A child tagged localAvatar makes the player humanoid and ends the search; otherwise the
+		// last child decides. With no children, avatarTypeDone stays false and this check repeats
+		// every frame.
 		foreach(Transform i in transform)
 		{
 			if(i.tag == "localAvatar")
-			{humanoid = true;}
+			{humanoid = true; avatarTypeDone = true; break;}
 			else
 			{humanoid = false;}
 			avatarTypeDone = true ;
@@ -313,7 +314,9 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 				
 				body.Rotate(0, Input.GetAxis("Horizontal") * rotateSpeed, 0);
 				
-				if(Input.GetKeyUp("space") )
+				// Reset on any step with neither climb key held, so a release between two steps is
+				// not missed.
+				if(!Input.GetKey("space") && !Input.GetKey(KeyCode.Keypad0))
 				{
 					chrono = 0.0f;
 				}
@@ -599,7 +602,7 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 				if((controlableRobot != null))
 				script_00 = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));
 				else
-				script_00 = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));
+				script_00 = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
 					
 			}
 

@@ -41,6 +41,7 @@ public class OnMousePre_SceneTeleport : MonoBehaviour {
 	public bool EnterWithMouse = false;
 	public int randomSphere = 40;
 	private bool onePass;
+	private bool mouseWasDown;
 	private GameObject cam;
 	private GameObject player;
 	
@@ -55,15 +56,19 @@ public class OnMousePre_SceneTeleport : MonoBehaviour {
 	}
 	
 	
+	// Only the first physics step of a press clicks this portal, however long the button is held
+	// and whatever other portals hold this script.
 	void FixedUpdate()
 	{
+		bool pressed = Input.GetMouseButton(0) && !mouseWasDown;
+		mouseWasDown = Input.GetMouseButton(0);
 		if (EnterWithMouse)
 		{
-			if (Input.GetMouseButton(0))
+			if (pressed)
 			{
 				Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition) ;
 				RaycastHit hit;
-				if (Physics.Raycast(ray, out hit) && hit.collider.tag == "transfert") 
+				if (Physics.Raycast(ray, out hit) && hit.collider.tag == "transfert" && hit.collider.gameObject == gameObject) 
 				{
 					hit.collider.SendMessage("OnMouseDown");
 				}
@@ -118,6 +123,8 @@ public class OnMousePre_SceneTeleport : MonoBehaviour {
 	{
 		if (EnterWithMouse)
 		{
+			// onePass keeps a click during a teleport from starting another; it is cleared once the
+			// teleport is done.
 			if (!onePass)
 			{
 				// A new copy of orbital is made on every accepted click, and the copies are never
@@ -142,6 +149,7 @@ public class OnMousePre_SceneTeleport : MonoBehaviour {
 				{
 					print (" Player ne trouve pas la camera");
 				}
+				onePass = false;
 			}
 
 			GameObject[] pas = GameObject.FindGameObjectsWithTag("passenger");

@@ -86,7 +86,7 @@ public class TransferToSceneTrigger : MonoBehaviour {
 		DBPersoSpells = player.GetComponent<DB_PersonalSpells_03>();		
 		keepSplashScreen = false;
 	}
-	void update ( )
+	void Update ( )
 	{
 		passed = StaticSwitches.activated;
 	}
@@ -292,9 +292,10 @@ public class TransferToSceneTrigger : MonoBehaviour {
 			}
 			
 			AsyncOperation async = Application.LoadLevelAsync(nextLevel);
-			// Here activated is reset only once the async load has finished.
-			yield return async;
+			// activated is reset as the load starts: the new scene replaces this object, which
+			// ends the coroutine.
 			StaticSwitches.activated = false;
+			yield return async;
 			Debug.Log("Loading : " + nextLevel + " : complete");
 			}
 	}

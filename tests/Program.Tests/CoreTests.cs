@@ -36,7 +36,8 @@ public class CoreTests
 	static string[] Errors() { return Host.Log.Where(l => l.StartsWith("Error:")).ToArray(); }
 
 	// Job 4: joining a room asks ASY loDa; AvDa builds the allianceF avatar under the local
-	// player and asks the spawn controller for the remote players of the room.
+	// player and asks the spawn controller for the remote players of the room; the RmPl list
+	// spawns the others but not oneself; the destroyed scene lets go of the client's events.
 	[Fact]
 	public void JoiningBuildsTheLocalAvatarAndAsksForRemotePlayers()
 	{
@@ -55,6 +56,22 @@ public class CoreTests
 		Request rmPl = server.WaitForXt("ASY", "RmPl");
 		Assert.Equal(new[] { StaticSwitches.InRoomId.ToString() }, rmPl.Params);
 		Assert.Empty(Errors());
+
+		GameObject net = GameObject.Find("NetworkController");
+		DB_PlayerSpawnController_02 spawn = net.GetComponent<DB_PlayerSpawnController_02>();
+		spawn.comingFromOutsideScene = false;
+		server.SendStr(client.myUserId, "RmPl%x%alice%B%F%idle%" + client.myUserId + "%1%alice%9");
+		server.SendStr(client.myUserId, "RmPl%x%bob%B%F%idle%77%1%alice%9");
+		Assert.True(Kit.FramesUntil(() => GameObject.Find("remote_77") != null));
+		Assert.Null(GameObject.Find("remote_" + client.myUserId));
+		Assert.All(Errors(), e => Assert.Contains("has no receiver", e));
+
+		DB_DefineLocalPlayer_02 define = player.GetComponent<DB_DefineLocalPlayer_02>();
+		Object.Destroy(net);
+		Object.Destroy(player);
+		Host.Frame();
+		Assert.False(Kit.Subscribed(spawn));
+		Assert.False(Kit.Subscribed(define));
 	}
 
 	// Job 5: a user entering asks ASY RmDa [name, id]; the reply creates remote_<id>, which
@@ -110,16 +127,13 @@ public class CoreTests
 		Assert.Equal(1, GameObject.Find("remote_" + bob.Id).transform.position.x);
 	}
 
-	// Job 8: Ctrl+Alt shows the chat, Enter/text/Enter sends and lists "me: text", the other's
-	// message is listed as "other: text"; Ctrl+Alt again hides it.
+	// Job 8: Ctrl+Alt shows the chat (also before the avatar exists), Enter/text/Enter sends and
+	// lists "me: text", the other's message is listed as "other: text"; Ctrl+Alt again hides it.
 	[Fact]
 	public void ChatSendsOneselfsLineAndListsTheOthers()
 	{
 		using Server server = Kit.StartServer();
 		var client = Kit.LoggedIn(server, "me");
-		GameObject player = Kit.Obj("Player", "Player");
-		player.AddComponent<CharacterController>();
-		player.AddComponent<MAv_UniversalMove_01>();
 		Kit.Obj("NetworkController", "NetworkController").AddComponent<NetworkController>();
 		Kit.Obj("chat").AddComponent<ChatController_02>();
 		client.JoinRoom("Room_01");
@@ -133,6 +147,9 @@ public class CoreTests
 		Host.Frames(2);
 		Assert.True(StaticSwitches.display);
 		Assert.True(Host.WasDrawn("Press Enter to type"));
+		GameObject player = Kit.Obj("Player", "Player");
+		player.AddComponent<CharacterController>();
+		player.AddComponent<MAv_UniversalMove_01>();
 
 		Host.SendKeyEvent(KeyCode.Return);
 		Host.Frame();
@@ -174,7 +191,7 @@ public class CoreTests
 	}
 
 	// Job 19: the Player entering stores the arrival point and lands there, remote avatars go,
-	// and the level loads after the 3 s fade, or at once when asynch.
+	// and the level loads after the 3 s fade, or at once when asynch; the shared switch is reset.
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
@@ -188,6 +205,7 @@ public class CoreTests
 		transfer.randomSurface = 1;
 		transfer.YRotationAtArrival = 90;
 		transfer.asynch = asynch;
+		StaticSwitches.activated = true;
 		Host.Frame();
 
 		Host.Send(transfer.gameObject, "OnTriggerEnter", player);
@@ -199,11 +217,13 @@ public class CoreTests
 		Assert.Equal(asynch ? "EFBD" : "", Host.LoadedLevel);
 		Host.RunFor(0.2f);
 		Assert.Equal(new[] { "EFBD" }, Host.LoadedLevels);
+		Assert.False(StaticSwitches.activated);
 		Assert.Empty(Errors());
 	}
 
 	// Job 19: a click on a "transfert" collider stores a point near transferToPosition, moves
-	// the player there after the camera's second, then loads through the fade.
+	// the player there after the camera's second, then loads through the fade; held down, and
+	// with another portal in the scene, it starts one transfer.
 	[Fact]
 	public void ClickOnATransferColliderMovesThePlayerThenLoads()
 	{
@@ -214,11 +234,18 @@ public class CoreTests
 		var click = door.AddComponent<DirectClickToNextScene>();
 		click.nextScene = DirectClickToNextScene.Scene.Vimana;
 		click.transferToPosition = new Vector3(10, 0, 20);
+		Animation cam = GameObject.Find("Camera").animation;
+		cam.clip = new AnimationClip("flash");
+		GameObject other = Kit.Obj("door2", "transfert");
+		other.transform.position = new Vector3(50, 0, 10);
+		other.AddComponent<BoxCollider>();
+		other.AddComponent<DirectClickToNextScene>();
 		Host.Frame();
 
 		Host.SetMousePosition(new Vector3(Screen.width / 2f, Screen.height / 2f, 0));
-		Host.TapKey(KeyCode.Mouse0);
-		Host.Frame();
+		Host.PressMouseButton(0);
+		Host.Frames(3);
+		Assert.Single(cam.Played);
 		Vector3 arrival = StaticSwitches.arrivingPosition;
 		Assert.InRange(arrival.x, 10, 12);
 		Assert.InRange(arrival.z, 20, 22);

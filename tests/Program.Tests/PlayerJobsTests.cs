@@ -46,11 +46,13 @@ public class PlayerJobsTests
 	}
 
 	// Job 12: x on the ground sits; Vertical stands up and walks or runs as StaticSwitches.walking says; space climbs and flies, then gravity goes off; x descends.
+	// The avatar animates whatever other child the player holds after it.
 	[Fact]
 	public void VerticalAxisWalksOrRunsSpaceFliesXDescends()
 	{
 		Ground();
 		GameObject p = Player(new Vector3(0, 1.5f, 0));
+		Kit.Obj("nameLabel", null, p.transform);
 		Animation anim = Avatar(p);
 		Host.Frames(2);
 		Host.TapKey(KeyCode.X);

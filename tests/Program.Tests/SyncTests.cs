@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using SmartFoxClientAPI;
 using SmartFoxClientAPI.Data;
@@ -125,19 +126,23 @@ public class SyncTests
 		Assert.True(me.animation.IsPlaying("idle"));
 	}
 
-	// Job 9: the player staying in the zone joins its room once; another body staying there only changes its pace.
+	// Job 9: the zone, started before the avatar exists, has the player staying in it join its room once; another
+	// body staying there only changes its pace, one with no animation nothing.
 	[Fact]
 	public void PlayerStayingInArrivalZoneJoinsItsRoomOnce()
 	{
 		using Server server = Kit.StartServer();
 		SmartFoxClient alice = Alice(server);
-		GameObject player = Avatar("Player", "Player");
-		GameObject other = Avatar("remote_4", "Humanoid");
 		ChangeRoomAtArrival zone = Kit.Obj("zone").AddComponent<ChangeRoomAtArrival>();
 		zone.roomNow = ChangeRoomAtArrival.Rooms.Room_05;
 		zone.vitesse = ChangeRoomAtArrival.SpeedFromHere.Vitesse_02;
 		Host.Frame();
+		GameObject player = Avatar("Player", "Player");
+		GameObject other = Avatar("remote_4", "Humanoid");
+		GameObject rock = Kit.Obj("rock");
+		rock.AddComponent<BoxCollider>();
 
+		Host.Send(zone.gameObject, "OnTriggerStay", rock);
 		Host.Send(zone.gameObject, "OnTriggerStay", other);
 		Assert.False(StaticSwitches.activated);
 		Assert.True(other.animation.IsPlaying("Vitesse2"));
@@ -153,8 +158,9 @@ public class SyncTests
 		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error"));
 	}
 
-	// Job 10: VesPo places the vessel; StLi/UpSt seat remote avatars (a pilot on chair00 carries the vessel), DlSt frees
-	// a seat, and a pilot's leave makes the spawn controller send where the vessel stays.
+	// Job 10: VesPo places the vessel (dot decimals, on a comma culture too); StLi/UpSt seat remote avatars (a pilot on
+	// chair00 carries the vessel), DlSt frees a seat, and a pilot's leave makes the spawn controller send where the vessel
+	// stays; the destroyed vessel lets go of the client's events.
 	[Fact]
 	public void FlyshipPlacesItselfSeatsPassengersAndKeepsItsPilotsLastPosition()
 	{
@@ -170,7 +176,8 @@ public class SyncTests
 			return seat.AddComponent<DB_VesselSeatsManagement_02>();
 		}
 		DB_VesselSeatsManagement_02 pilot = Seat("chair00", 2), back = Seat("chair01", -2);
-		vessel.AddComponent<DB_FlyShipCentralCommand>().seat_ = new[] { pilot.gameObject, back.gameObject };
+		DB_FlyShipCentralCommand command = vessel.AddComponent<DB_FlyShipCentralCommand>();
+		command.seat_ = new[] { pilot.gameObject, back.gameObject };
 		GameObject.Find("NetworkController").AddComponent<DB_PlayerSpawnController_02>();
 		GameObject pax = Kit.Obj("remote_9"), late = Kit.Obj("remote_10"), pilotAvatar = Kit.Obj("remote_" + bob.Id);
 		void Reply(string text, System.Func<bool> done)
@@ -179,16 +186,19 @@ public class SyncTests
 			Assert.True(Kit.FramesUntil(done));
 		}
 
-		Reply("VesPo%x%00%4%5%6%0%1%0%0", () => vessel.transform.position == new Vector3(4, 5, 6));
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+		try { Reply("VesPo%x%00%4.5%5%6%0%1%0%0", () => vessel.transform.position == new Vector3(4.5f, 5, 6)); }
+		finally { CultureInfo.CurrentCulture = culture; }
 		Assert.True(vessel.transform.rotation == new Quaternion(0, 1, 0, 0));
 		Reply("StLi%x%9%1", () => back.occupiedSeat);
 		Assert.Same(back.transform, pax.transform.parent);
-		Assert.True(pax.transform.position == new Vector3(4, 6, 8));
+		Assert.True(pax.transform.position == new Vector3(4.5f, 6, 8));
 		server.SendStr(alice.myUserId, "UpSt%x%10%1");
 		Reply("UpSt%x%" + bob.Id + "%0", () => pilot.occupiedSeat);
 		Assert.Null(late.transform.parent);
 		Assert.Same(pilotAvatar.transform, vessel.transform.parent);
-		Assert.True(pilotAvatar.transform.position == new Vector3(4, 6, 4));
+		Assert.True(pilotAvatar.transform.position == new Vector3(4.5f, 6, 4));
 		Reply("DlSt%x%9%1", () => !back.occupiedSeat);
 		Assert.Null(pax.transform.parent);
 
@@ -199,6 +209,9 @@ public class SyncTests
 		Assert.Null(vessel.transform.parent);
 		Assert.False(pilot.occupiedSeat);
 		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error"));
+		Object.Destroy(vessel);
+		Host.Frame();
+		Assert.False(Kit.Subscribed(command));
 	}
 
 	static (GameObject remote, GameObject local) ShuttleScene()
@@ -222,7 +235,8 @@ public class SyncTests
 		return (remote, local);
 	}
 
-	// Job 11: another player's Sh builds its labelled shuttle under its avatar and hides the free local shuttle a while; DSh removes it.
+	// Job 11: another player's Sh builds its labelled shuttle under its avatar and hides the free local shuttle a while, also
+	// when a second Sh names another vehicle; DSh removes it; the destroyed component lets go of the client's events.
 	[Fact]
 	public void RemoteShuttlesAppearUnderTheirOwnerAndGo()
 	{
@@ -253,7 +267,19 @@ public class SyncTests
 		Assert.True(local.activeSelf);
 		server.SendStr(alice.myUserId, "DSh%x%01%5%bob");
 		Assert.True(Kit.FramesUntil(() => GameObject.FindWithTag("RemoteShuttle") == null));
+
+		local.GetComponentInChildren<MoveVehicleMonoPlay>().seatBusy = false;
+		server.SendStr(alice.myUserId, "Sh%x%01%5%bob");
+		server.SendStr(alice.myUserId, "Sh%x%02%5%bob");
+		Assert.True(Kit.FramesUntil(() => GameObject.FindGameObjectsWithTag("RemoteShuttle").Length == 2));
+		Assert.False(local.activeSelf);
+		Host.RunFor(1f);
+		Assert.True(local.activeSelf);
 		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error"));
+		DB_RemoteShuttle shuttles = GameObject.Find("shuttles").GetComponent<DB_RemoteShuttle>();
+		Object.Destroy(shuttles.gameObject);
+		Host.Frame();
+		Assert.False(Kit.Subscribed(shuttles));
 	}
 
 	// Job 11: leaving the scene through a transfer trigger asks the server to delete the player's shuttle for everyone.

@@ -120,7 +120,8 @@ public class TravelWorldTests : IDisposable
 		Assert.Single(Host.OpenedUrls);
 	}
 
-	// Job 21: holding the mouse on a "transfert" portal clicks it once; the player lands in the 40-unit cube above the orbital's copy.
+	// Job 21: holding the mouse on a "transfert" portal clicks it once; the player lands in the 40-unit cube above the orbital's copy,
+	// and again on the next click.
 	[Fact]
 	public void PreSceneTeleportClickLandsNearTheOrbital()
 	{
@@ -146,6 +147,14 @@ public class TravelWorldTests : IDisposable
 		Assert.InRange(p.y, 0, 39);
 		Assert.InRange(p.z, 0, 39);
 		Assert.Equal(Mathf.Round(p.x + p.y + p.z), p.x + p.y + p.z);
+
+		player.transform.position = Vector3.zero;
+		Host.ReleaseMouseButton(0);
+		Host.Frame();
+		Host.PressMouseButton(0);
+		Host.RunFor(1.1f);
+		Assert.Equal(2, cam.Played.Count);
+		Assert.InRange(player.transform.position.x, 100, 139);
 	}
 
 	static (GameObject hostess, GameObject marker, Animation cam, Transform joueur) Hostess(string type)
@@ -219,7 +228,8 @@ public class TravelWorldTests : IDisposable
 		Assert.True(joueur.position == new Vector3(1, 2, 3));
 	}
 
-	// Job 24: from day each "Time" click applies the next preset: dusk, night, dawn, day; hidden without the GUI switch.
+	// Job 24: from day each "Time" click applies the next preset: dusk, night, dawn, day, with only its own active lights on;
+	// hidden without the GUI switch.
 	[Fact]
 	public void TimeButtonCyclesThePresets()
 	{
@@ -254,7 +264,7 @@ public class TravelWorldTests : IDisposable
 			Assert.Equal(i + 1f, RenderSettings.fogDensity);
 			Assert.Equal(new Color(i, 0, 0), RenderSettings.fogColor);
 			Assert.Equal(new Color(0, i, 0), RenderSettings.ambientLight);
-			Assert.True(on[i].activeSelf);
+			Assert.Equal(new[] { on[i] }, on.Where(g => g.activeSelf));
 			Assert.Equal(i == 3, all.activeSelf);
 		}
 		Assert.DoesNotContain(off, g => g.activeSelf);
