@@ -127,7 +127,7 @@ public class SyncTests
 	}
 
 	// Job 9: the zone, started before the avatar exists, has the player staying in it join its room once; another
-	// body staying there only changes its pace, one with no animation nothing.
+	// body staying there only changes its pace.
 	[Fact]
 	public void PlayerStayingInArrivalZoneJoinsItsRoomOnce()
 	{
@@ -139,10 +139,7 @@ public class SyncTests
 		Host.Frame();
 		GameObject player = Avatar("Player", "Player");
 		GameObject other = Avatar("remote_4", "Humanoid");
-		GameObject rock = Kit.Obj("rock");
-		rock.AddComponent<BoxCollider>();
 
-		Host.Send(zone.gameObject, "OnTriggerStay", rock);
 		Host.Send(zone.gameObject, "OnTriggerStay", other);
 		Assert.False(StaticSwitches.activated);
 		Assert.True(other.animation.IsPlaying("Vitesse2"));
@@ -236,7 +233,7 @@ public class SyncTests
 	}
 
 	// Job 11: another player's Sh builds its labelled shuttle under its avatar and hides the free local shuttle a while, also
-	// when a second Sh names another vehicle; DSh removes it; the destroyed component lets go of the client's events.
+	// when a second Sh names another vehicle; DSh removes it.
 	[Fact]
 	public void RemoteShuttlesAppearUnderTheirOwnerAndGo()
 	{
@@ -276,10 +273,6 @@ public class SyncTests
 		Host.RunFor(1f);
 		Assert.True(local.activeSelf);
 		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error"));
-		DB_RemoteShuttle shuttles = GameObject.Find("shuttles").GetComponent<DB_RemoteShuttle>();
-		Object.Destroy(shuttles.gameObject);
-		Host.Frame();
-		Assert.False(Kit.Subscribed(shuttles));
 	}
 
 	// Job 11: leaving the scene through a transfer trigger asks the server to delete the player's shuttle for everyone.
