@@ -148,10 +148,10 @@ public class ChatController_02:MonoBehaviour
     {
        // This runs on every window draw; until an object tagged "Player" exists there is no mover
        // to set.
-       GameObject player0 = GameObject.FindGameObjectWithTag("Player");
-       if (player0 == null) return;
-       MAv_UniversalMove_01 anEnt = player0.GetComponent<MAv_UniversalMove_01>();
-       anEnt.enterKey = !inv;
+       GameObject player = GameObject.FindGameObjectWithTag("Player");
+       if (player == null) return;
+       MAv_UniversalMove_01 mover = player.GetComponent<MAv_UniversalMove_01>();
+       mover.enterKey = !inv;
     }
     
 }
