@@ -118,11 +118,11 @@ public class DB_DefineLocalPlayer_02:MonoBehaviour
 
     public void OnJoinRoom(Room room)
     {
-        int any=room.GetId();
+        int roomId=room.GetId();
 
         // ON GARDE L'ID DE LA ROOM EN COURS
         joinRoomOk = true;
-        StaticSwitches.InRoomId = any;                                                           
+        StaticSwitches.InRoomId = roomId;                                                           
         
         // The first join keeps the placed position. Only after an avatar has been created
         // (firstArrivalDone is set in CreateLocalPlayer) does a join move this object to
@@ -324,15 +324,15 @@ public class DB_DefineLocalPlayer_02:MonoBehaviour
     
     void GotoSpawnRemotePlayers()
     {
-        GameObject test=null;
+        GameObject networkController=null;
         // The controller is found by the object name "NetworkController"; without it no remote
         // players are spawned.
-        test=GameObject.Find("NetworkController");
+        networkController=GameObject.Find("NetworkController");
         
-        if(test)
+        if(networkController)
         {
-            DB_PlayerSpawnController_02 any = test.GetComponent<DB_PlayerSpawnController_02>();
-            any.SpawnRemotePlayers(StaticSwitches.InRoomId);
+            DB_PlayerSpawnController_02 spawnController = networkController.GetComponent<DB_PlayerSpawnController_02>();
+            spawnController.SpawnRemotePlayers(StaticSwitches.InRoomId);
             
         }
         
