@@ -216,51 +216,51 @@ public class DB_DefineLocalPlayer_02:MonoBehaviour
             case "A":
                 // Each prefab is placed at the stored x, y, z with identity rotation and parented
                 // to this object.
-                Transform pof = Instantiate(unitaryM,
+                Transform unitaryAvatar = Instantiate(unitaryM,
                 new Vector3(x,y,z),
                 new Quaternion(0,0,0,1))
                 as Transform;
-                pof.transform.parent = transform;
+                unitaryAvatar.transform.parent = transform;
                 break;
                 
             case "B":
-                Transform pof2 = Instantiate(allianceM,
+                Transform allianceAvatar = Instantiate(allianceM,
                 new Vector3(x,y,z),
                 new Quaternion(0,0,0,1))
                 as Transform;
-                pof2.transform.parent = transform;
+                allianceAvatar.transform.parent = transform;
                 break;
                 
             case "C":
-                Transform pof3 = Instantiate(guildeM,
+                Transform guildeAvatar = Instantiate(guildeM,
                 new Vector3(x,y,z),
                 new Quaternion(0,0,0,1))
                 as Transform;
-                pof3.transform.parent = transform;
+                guildeAvatar.transform.parent = transform;
                 break;
                 
             case "D":
-                Transform pof4 = Instantiate(tribeM,
+                Transform tribeAvatar = Instantiate(tribeM,
                 new Vector3(x,y,z),
                 new Quaternion(0,0,0,1))
                 as Transform;
-                pof4.transform.parent = transform;
+                tribeAvatar.transform.parent = transform;
                 break;
                 
             case "E":
-                Transform pof5 = Instantiate(hordM,
+                Transform hordAvatar = Instantiate(hordM,
                 new Vector3(x,y,z),
                 new Quaternion(0,0,0,1))
                 as Transform;
-                pof5.transform.parent = transform;
+                hordAvatar.transform.parent = transform;
                 break;
                 
             default:
-                Transform pof0 = Instantiate(hordM,
+                Transform defaultAvatar = Instantiate(hordM,
                 new Vector3(x,y,z),
                 new Quaternion(0,0,0,1))
                 as Transform;
-                pof0.transform.parent = transform;
+                defaultAvatar.transform.parent = transform;
                 break;
             }
         }else if(db_avG=="F")
@@ -269,51 +269,51 @@ public class DB_DefineLocalPlayer_02:MonoBehaviour
              switch(av_typ)
             {
             case "A":
-                Transform pof = Instantiate(unitaryF,
+                Transform unitaryAvatar = Instantiate(unitaryF,
                 new Vector3(x,y,z),
                 new Quaternion(0,0,0,1))
                 as Transform;
-                pof.transform.parent = transform;
+                unitaryAvatar.transform.parent = transform;
                 break;
                 
             case "B":
-                Transform pof2 = Instantiate(allianceF,
+                Transform allianceAvatar = Instantiate(allianceF,
                 new Vector3(x,y,z),
                 new Quaternion(0,0,0,1))
                 as Transform;
-                pof2.transform.parent = transform;
+                allianceAvatar.transform.parent = transform;
                 break;
                 
             case "C":
-                Transform pof3 = Instantiate(guildeF,
+                Transform guildeAvatar = Instantiate(guildeF,
                 new Vector3(x,y,z),
                 new Quaternion(0,0,0,1))
                 as Transform;
-                pof3.transform.parent = transform;
+                guildeAvatar.transform.parent = transform;
                 break;
                 
             case "D":
-                Transform pof4 = Instantiate(tribeF,
+                Transform tribeAvatar = Instantiate(tribeF,
                 new Vector3(x,y,z),
                 new Quaternion(0,0,0,1))
                 as Transform;
-                pof4.transform.parent = transform;
+                tribeAvatar.transform.parent = transform;
                 break;
                 
             case "E":
-                Transform pof5 = Instantiate(hordF,
+                Transform hordAvatar = Instantiate(hordF,
                 new Vector3(x,y,z),
                 new Quaternion(0,0,0,1))
                 as Transform;
-                pof5.transform.parent = transform;
+                hordAvatar.transform.parent = transform;
                 break;
                 
             default:
-                Transform pof0 = Instantiate(hordF,
+                Transform defaultAvatar = Instantiate(hordF,
                 new Vector3(x,y,z),
                 new Quaternion(0,0,0,1))
                 as Transform;
-                pof0.transform.parent = transform;
+                defaultAvatar.transform.parent = transform;
                 break;
             }
         }
