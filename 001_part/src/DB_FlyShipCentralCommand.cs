@@ -138,11 +138,11 @@ public class DB_FlyShipCentralCommand:MonoBehaviour
         			rem_newPaxId=splitData[2];
                     rem_newPaxSeat=splitData[3];
                     
-                    int tmpPax = int.Parse(rem_newPaxId);
-                    int tmpSeat = int.Parse(rem_newPaxSeat);
+                    int newPaxId = int.Parse(rem_newPaxId);
+                    int newSeatIndex = int.Parse(rem_newPaxSeat);
                     
             		DB_VesselSeatsManagement_02 seatInstallNwRmPxScript=
-            			seat_[tmpSeat].GetComponent<DB_VesselSeatsManagement_02>();
+            			seat_[newSeatIndex].GetComponent<DB_VesselSeatsManagement_02>();
             		
             		Debug.Log(smartFox.myUserId+" EST DANS UPST, avec rem_newPaxId = "+rem_newPaxId+", et rem_newPaxSeat = "+rem_newPaxSeat+
             		", occupiedSeat = "+(seatInstallNwRmPxScript!=null && seatInstallNwRmPxScript.occupiedSeat)+" ......................");
@@ -153,7 +153,7 @@ public class DB_FlyShipCentralCommand:MonoBehaviour
             		    
             		    // A passenger is installed only when it is not the local user and the seat
             		    // is free, so updates about one's own seat are skipped.
-            		    if(tmpPax!=smartFox.myUserId && !seatInstallNwRmPxScript.occupiedSeat)
+            		    if(newPaxId!=smartFox.myUserId && !seatInstallNwRmPxScript.occupiedSeat)
             		    {
             		        Debug.Log(" OKE pour aller dans INSTALLNEWREMOTEPAXONBOARD ");
             		        seatInstallNwRmPxScript.InstallNewRemotePaxOnBoard(rem_newPaxId,rem_newPaxSeat);
@@ -168,12 +168,12 @@ public class DB_FlyShipCentralCommand:MonoBehaviour
         			rem_LeavingPaxId=splitData[2];
                     rem_SeatLeft=splitData[3];
                     
-                    int intielleSeat = int.Parse(rem_SeatLeft);
+                    int leftSeatIndex = int.Parse(rem_SeatLeft);
                     
             		// Unlike StLi and UpSt, this reads the seat component without a null check.
-            		DB_VesselSeatsManagement_02 day=seat_[intielleSeat].GetComponent<DB_VesselSeatsManagement_02>();
+            		DB_VesselSeatsManagement_02 leftSeatScript=seat_[leftSeatIndex].GetComponent<DB_VesselSeatsManagement_02>();
             		
-		            day.UnInstallPax(rem_LeavingPaxId, rem_SeatLeft);
+		            leftSeatScript.UnInstallPax(rem_LeavingPaxId, rem_SeatLeft);
         		break;
         	}
         }
