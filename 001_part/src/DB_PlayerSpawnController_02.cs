@@ -100,10 +100,10 @@
 			flyship_01 = GameObject.FindGameObjectWithTag("Vessel");
 			// Only the first object tagged "chair00" is used; chairScript stays null when none
 			// exists, and RetrievingVesselPosition then dereferences it.
-			GameObject sc0 = GameObject.FindGameObjectWithTag("chair00");
-			if (sc0 != null)
+			GameObject firstChair = GameObject.FindGameObjectWithTag("chair00");
+			if (firstChair != null)
 			{
-				chairScript = sc0.GetComponent<DB_VesselSeatsManagement_02>();
+				chairScript = firstChair.GetComponent<DB_VesselSeatsManagement_02>();
 			}
 			
 		}
@@ -275,12 +275,12 @@
 		public void SpawnRemotePlayers(int roomId)
 		{
 			Debug.Log("SRP++");
-			ArrayList param2 = new ArrayList(){
+			ArrayList param = new ArrayList(){
 				roomId,
 			};
 			
 			//Add new challenger in the room
-			smartFox.SendXtMessage(this.extensionName, "RmPl", param2, "str");	
+			smartFox.SendXtMessage(this.extensionName, "RmPl", param, "str");	
 		}
 		
 		
@@ -644,15 +644,15 @@
 	private void RequestRemotePersonalSpell()
 	{
 		print (" envoie la demande des spells perso existants");
-			ArrayList param3 = new ArrayList();
-			smartFox.SendXtMessage(this.extensionName3, "GtSp", param3, "str");
+			ArrayList param = new ArrayList();
+			smartFox.SendXtMessage(this.extensionName3, "GtSp", param, "str");
 	}
 	
 	private void RequestRemotePersonalShuttle()
 	{
 		print (" envoie la demande des shuttles associees au remote-players existants");
-			ArrayList param4 = new ArrayList();
-			smartFox.SendXtMessage(this.extensionName4, "GtSh", param4, "str");
+			ArrayList param = new ArrayList();
+			smartFox.SendXtMessage(this.extensionName4, "GtSh", param, "str");
 	}
 	
 	
@@ -668,10 +668,10 @@
 	{
 		//finding the 1st chair & script
 			flyship_01 = GameObject.FindGameObjectWithTag("Vessel");
-			GameObject sc0 = GameObject.FindGameObjectWithTag("chair00");
-			if (sc0 != null)
+			GameObject firstChair = GameObject.FindGameObjectWithTag("chair00");
+			if (firstChair != null)
 			{
-				chairScript = sc0.GetComponent<DB_VesselSeatsManagement_02>();
+				chairScript = firstChair.GetComponent<DB_VesselSeatsManagement_02>();
 				RetrievingVesselPosition();
 				
 			}
@@ -689,8 +689,8 @@
 		if(chairScript.occupiedSeat == false) // this means that we are alone in the ship
 		{
 			Debug.Log (" dans RetrievingVesselPosition, j'envoie la demande LaPo !" );
-			ArrayList param5 = new ArrayList();
-			smartFox.SendXtMessage(this.extensionName2, "LaPo", param5, "str");
+			ArrayList param = new ArrayList();
+			smartFox.SendXtMessage(this.extensionName2, "LaPo", param, "str");
 		} else {
 			Debug.Log (" dans RetrievingVesselPosition, il y a un probleme !" );
 		}
@@ -701,8 +701,8 @@
 	private void CheckExistingVesselPassengers() 
 	{
 		Debug.Log("je suis dans CheckExistingVesselpassengers");
-		ArrayList param6 = new ArrayList();
-		smartFox.SendXtMessage(this.extensionName2, "GtSt", param6, "str");
+		ArrayList param = new ArrayList();
+		smartFox.SendXtMessage(this.extensionName2, "GtSt", param, "str");
 	}
 	
 	
@@ -745,8 +745,8 @@
 	private void AskForElementsPresenceAtArrival()
 	{
 		print (" envoie la demande des elements actuellement presents");
-			ArrayList param7 = new ArrayList();
-			smartFox.SendXtMessage(this.extensionName5, "GtEl", param7, "str");
+			ArrayList param = new ArrayList();
+			smartFox.SendXtMessage(this.extensionName5, "GtEl", param, "str");
 		
 		// Local movement components and the vessel reference are re-initialised after the element
 		// request.
@@ -758,8 +758,8 @@
 	
 	private void AskForOBE_Situation()
 	{
-			ArrayList param8 = new ArrayList();
-			smartFox.SendXtMessage(this.extensionName6, "ObUp", param8, "str");
+			ArrayList param = new ArrayList();
+			smartFox.SendXtMessage(this.extensionName6, "ObUp", param, "str");
 		
 	}
 	
