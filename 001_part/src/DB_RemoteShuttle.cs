@@ -18,7 +18,7 @@
 		
 		private string loginErrorMessage = string.Empty;
 		private GameObject[] remotePlayersContainer;
-		private GameObject sch1;
+		private GameObject newShuttle;
 		private GameObject localShuttle;
 		private bool uniqueShuttleCreation;
 		private NetworkTransformReceiver ntwkTransfReceiverScrpt;
@@ -155,12 +155,12 @@
 							float remRotz = remoteAvatar.transform.rotation.z;
 							float remRotw = remoteAvatar.transform.rotation.w;
 							
-						sch1 = (GameObject)Instantiate(remoteShuttle,  new Vector3(remPosx,remPosy, remPosz), 
+						newShuttle = (GameObject)Instantiate(remoteShuttle,  new Vector3(remPosx,remPosy, remPosz), 
 							new Quaternion(remRotx,remRoty, remRotz, remRotw) );
 						
-							sch1.transform.parent = remoteAvatar.transform;
+							newShuttle.transform.parent = remoteAvatar.transform;
 							
-							MA_ShuttleOwner maOwnerScrpt = sch1.GetComponent<MA_ShuttleOwner>();
+							MA_ShuttleOwner maOwnerScrpt = newShuttle.GetComponent<MA_ShuttleOwner>();
 							maOwnerScrpt.ownerCode = navOwnerId;
 							maOwnerScrpt.ownerName = navOwnerName;
 							
@@ -183,8 +183,8 @@
 					localShuttle = GameObject.FindGameObjectWithTag("vehicle_" + nav);
 					if (localShuttle != null)
 					{
-						MoveVehicleMonoPlay ts = localShuttle.GetComponentInChildren<MoveVehicleMonoPlay>();
-						if(ts.seatBusy == false)
+						MoveVehicleMonoPlay vehicleMove = localShuttle.GetComponentInChildren<MoveVehicleMonoPlay>();
+						if(vehicleMove.seatBusy == false)
 						{
 							// Hidden only when its seat is free, then shown again after
 							// hideShuttleTime seconds; each coroutine keeps the shuttle it hid.
