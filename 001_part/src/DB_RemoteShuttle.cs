@@ -146,17 +146,8 @@
 						
 						if(remName == "remote_" + navOwnerId)
 						{
-							float remPosx = remoteAvatar.transform.position.x;
-							float remPosy = remoteAvatar.transform.position.y;
-							float remPosz = remoteAvatar.transform.position.z;
-							
-							float remRotx = remoteAvatar.transform.rotation.x;
-							float remRoty = remoteAvatar.transform.rotation.y;
-							float remRotz = remoteAvatar.transform.rotation.z;
-							float remRotw = remoteAvatar.transform.rotation.w;
-							
-						newShuttle = (GameObject)Instantiate(remoteShuttle,  new Vector3(remPosx,remPosy, remPosz), 
-							new Quaternion(remRotx,remRoty, remRotz, remRotw) );
+						newShuttle = (GameObject)Instantiate(remoteShuttle,  remoteAvatar.transform.position, 
+							remoteAvatar.transform.rotation );
 						
 							newShuttle.transform.parent = remoteAvatar.transform;
 							
