@@ -57,7 +57,7 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 	Quaternion playRotation = Quaternion.identity;
 	//virus gravity field
 	
-	private SimpleMove06_Anims script_00 ;
+	private SimpleMove06_Anims anims ;
 	private bool amISat = false;
 	CharacterController controller;
 	bool avatarTypeDone;
@@ -133,9 +133,9 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 		// A child tagged localAvatar makes the player humanoid and ends the search; otherwise the
 		// last child decides. With no children, avatarTypeDone stays false and this check repeats
 		// every frame.
-		foreach(Transform i in transform)
+		foreach(Transform child in transform)
 		{
-			if(i.tag == "localAvatar")
+			if(child.tag == "localAvatar")
 			{humanoid = true; avatarTypeDone = true; break;}
 			else
 			{humanoid = false;}
@@ -532,12 +532,12 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 			{
 				// The animation script is looked up on every call, on the robot instead when
 				// driving it.
-				script_00 = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
+				anims = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
 			}
 			else
-			{script_00 = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
-			if (script_00)
-		          script_00.Idle(); 
+			{anims = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
+			if (anims)
+		          anims.Idle(); 
 		}
 	}
 	void StartWalk()
@@ -547,12 +547,12 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 			JustWait( .01f);
 			if(! drivingRobot)
 			{
-				script_00 = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
+				anims = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
 			}
 			else
-			{script_00 = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
-			if (script_00)
-		          script_00.Walk(); 
+			{anims = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
+			if (anims)
+		          anims.Walk(); 
 		}
 	}
 	void StartRun()
@@ -562,13 +562,13 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 			JustWait(.01f);
 			if(! drivingRobot)
 			{
-				script_00 = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
+				anims = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
 			}
 			else
 			if(controlableRobot != null)
-			{script_00 = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
-			if (script_00)
-				script_00.Run(); 
+			{anims = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
+			if (anims)
+				anims.Run(); 
 		}
 	}
 	void StartFly()
@@ -579,12 +579,12 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 			JustWait( .01f);
 			if(! drivingRobot)
 			{
-				script_00 = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
+				anims = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
 			}
 			else
-			{script_00 = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
-			if (script_00)
-			script_00.Fly(); 
+			{anims = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
+			if (anims)
+			anims.Fly(); 
 		}
 	}
 	void StartFlyIdle()
@@ -594,21 +594,21 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 			JustWait( .01f);
 			if(! drivingRobot)
 			{
-				script_00 = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
+				anims = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
 			}
 			else
 			{
 				controlableRobot = GameObject.FindGameObjectWithTag("myRobot");
 				if((controlableRobot != null))
-				script_00 = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));
+				anims = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));
 				else
-				script_00 = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
+				anims = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
 					
 			}
 
 			
-			if (script_00)
-			script_00.FlyIdle();
+			if (anims)
+			anims.FlyIdle();
 		}
 
 	}
@@ -622,12 +622,12 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 			JustWait( .01f);
 			if(! drivingRobot)
 			{
-				script_00 = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
+				anims = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
 			}
 			else
-			{script_00 = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
-			if (script_00)
-			script_00.Sit();
+			{anims = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
+			if (anims)
+			anims.Sit();
 		}
 	}
 	
@@ -638,9 +638,9 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 		{
 			JustWait( .01f);
 			// Always looks up this object's own children, even while driving the robot.
-			SimpleMove06_Anims script_00 = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
-			if (script_00)
-			script_00.Lotus();
+			SimpleMove06_Anims anims = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
+			if (anims)
+			anims.Lotus();
 		}
 	}
 	
@@ -651,12 +651,12 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 			JustWait( .01f);
 			if(! drivingRobot)
 			{
-				script_00 = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
+				anims = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
 			}
 			else
-			{script_00 = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
-			if (script_00)
-			script_00.Swim();
+			{anims = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
+			if (anims)
+			anims.Swim();
 		}
 	}
 	
@@ -669,12 +669,12 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 			
 			if(! drivingRobot)
 			{
-				script_00 = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
+				anims = (SimpleMove06_Anims) GetComponentInChildren (typeof(SimpleMove06_Anims));
 			}
 			else
-			{script_00 = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
-			if (script_00)
-			script_00.SwimIdle();
+			{anims = (SimpleMove06_Anims) controlableRobot.GetComponentInChildren (typeof(SimpleMove06_Anims));}
+			if (anims)
+			anims.SwimIdle();
 		}
 	}
 
