@@ -44,9 +44,9 @@ public class GravityAtArrival : MonoBehaviour {
 	void Start () {
 		// Assumes a Player object with MAv_UniversalMove_01 exists; the trigger handlers use
 		// univMoveScrpt without null checks.
-		player = GameObject.FindWithTag ("Player") as GameObject;
+		player = GameObject.FindWithTag ("Player");
 		univMoveScrpt = player.GetComponent<MAv_UniversalMove_01>();
-		cam = GameObject.FindWithTag("MainCamera") as GameObject;
+		cam = GameObject.FindWithTag("MainCamera");
 	}
 	
 	// Update is called once per frame

@@ -366,7 +366,7 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 						{
 							// Looked up on every step while swimming; an object tagged WaterTrig
 							// must exist then.
-							waterVolume = (GameObject) GameObject.FindGameObjectWithTag("WaterTrig");
+							waterVolume = GameObject.FindGameObjectWithTag("WaterTrig");
 							swimCollider = waterVolume.collider as BoxCollider;
 							if ( swimCollider != null )
 							{
@@ -387,7 +387,7 @@ public class MAv_UniversalMove_01 : MonoBehaviour {
 						{
 							if(StaticSwitches.swimming)
 							{
-								waterVolume = (GameObject) GameObject.FindGameObjectWithTag("WaterTrig");
+								waterVolume = GameObject.FindGameObjectWithTag("WaterTrig");
 								swimCollider = waterVolume.collider as BoxCollider;
 								if ( swimCollider != null )
 								{
