@@ -10,7 +10,7 @@ public class AnimsGUI : MonoBehaviour {
 	string buttonname_01="Player\nAnims";
 	public bool click=false;
 	MAv_UniversalMove_01 moveCtrlScript;
-	SimpleMove06_Anims script_00;
+	SimpleMove06_Anims anims;
 	// Use this for initialization
 	void Start () {
 		// Assumes MAv_UniversalMove_01 sits on this same object.
@@ -46,8 +46,8 @@ public class AnimsGUI : MonoBehaviour {
 				if(!StaticSwitches.LinkedToRobot)moveCtrlScript.externalAnims=false;
 				else
 				{
-				GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			    moveCtrlScript=tempG.GetComponent<MAv_UniversalMove_01>();
+				GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			    moveCtrlScript=robot.GetComponent<MAv_UniversalMove_01>();
 				}
 				// click keeps the menu open across OnGUI calls. Every menu button sets it back to
 				// false, so one choice closes the menu.
@@ -66,21 +66,21 @@ public class AnimsGUI : MonoBehaviour {
 				  // externalAnims is raised before the clip starts and only lowered by Close.
 				  // Whichever moveCtrlScript is current at click time receives it.
 				  moveCtrlScript.externalAnims=true;
-				  SimpleMove06_Anims script_01; 
+				  SimpleMove06_Anims playerAnims; 
 				  if(!StaticSwitches.LinkedToRobot)
 				   {
 				  // The player's anim script is searched in this object's children. The robot's is
 				  // taken from the tagged object itself, and a missing tag or component just skips
 				  // the clip.
-				  script_01=GetComponentInChildren<SimpleMove06_Anims>(); 
-				  if(script_01) script_01.Cercle();
+				  playerAnims=GetComponentInChildren<SimpleMove06_Anims>(); 
+				  if(playerAnims) playerAnims.Cercle();
 				   }
 				   else{
-				   GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				   GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-					 SimpleMove06_Anims scriptR=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(scriptR) scriptR.Cercle(); 
+					 SimpleMove06_Anims robotAnims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(robotAnims) robotAnims.Cercle(); 
 			         }
 				   }
 				  click=false;
@@ -90,15 +90,15 @@ public class AnimsGUI : MonoBehaviour {
 				  moveCtrlScript.externalAnims=true;
 				  if(!StaticSwitches.LinkedToRobot)
 				   {
-				  script_00=GetComponentInChildren<SimpleMove06_Anims>(); 
-				  if(script_00) script_00.Connect();
+				  anims=GetComponentInChildren<SimpleMove06_Anims>(); 
+				  if(anims) anims.Connect();
 				   }
 				   else{
-				    GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				    GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-			         script_00=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(script_00) script_00.Connect(); 
+			         anims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(anims) anims.Connect(); 
 			         }
 				   }
 				  click=false;
@@ -107,15 +107,15 @@ public class AnimsGUI : MonoBehaviour {
 				  {
 				  moveCtrlScript.externalAnims=true;
 				  if(!StaticSwitches.LinkedToRobot){
-				  script_00=GetComponentInChildren<SimpleMove06_Anims>(); 
-				  if(script_00) script_00.Dance1();
+				  anims=GetComponentInChildren<SimpleMove06_Anims>(); 
+				  if(anims) anims.Dance1();
 				  }
 				   else{
-				    GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				    GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-			         script_00=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(script_00) script_00.Dance1(); 
+			         anims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(anims) anims.Dance1(); 
 			         }
 				   }
 				  click=false;
@@ -124,15 +124,15 @@ public class AnimsGUI : MonoBehaviour {
 				  {
 				  moveCtrlScript.externalAnims=true;
 				  if(!StaticSwitches.LinkedToRobot){
-				  script_00=GetComponentInChildren<SimpleMove06_Anims>(); 
-				  if(script_00) script_00.Dance2();
+				  anims=GetComponentInChildren<SimpleMove06_Anims>(); 
+				  if(anims) anims.Dance2();
 				  }
 				   else{
-				    GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				    GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-			         script_00=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(script_00) script_00.Dance2(); 
+			         anims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(anims) anims.Dance2(); 
 			         }
 				   }
 				  click=false;
@@ -141,15 +141,15 @@ public class AnimsGUI : MonoBehaviour {
 				  {
 				  moveCtrlScript.externalAnims=true;
 				  if(!StaticSwitches.LinkedToRobot){
-				  script_00=GetComponentInChildren<SimpleMove06_Anims>(); 
-				  if(script_00) script_00.Dance3();
+				  anims=GetComponentInChildren<SimpleMove06_Anims>(); 
+				  if(anims) anims.Dance3();
 				  }
 				   else{
-				    GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				    GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-			         script_00=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(script_00) script_00.Dance3(); 
+			         anims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(anims) anims.Dance3(); 
 			         }
 				   }
 				  click=false;
@@ -158,15 +158,15 @@ public class AnimsGUI : MonoBehaviour {
 				  {
 				  moveCtrlScript.externalAnims=true;
 				  if(!StaticSwitches.LinkedToRobot){
-				  script_00=GetComponentInChildren<SimpleMove06_Anims>(); 
-				  if(script_00) script_00.DoubleFlip();
+				  anims=GetComponentInChildren<SimpleMove06_Anims>(); 
+				  if(anims) anims.DoubleFlip();
 				  }
 				   else{
-				    GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				    GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-			         script_00=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(script_00) script_00.DoubleFlip(); 
+			         anims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(anims) anims.DoubleFlip(); 
 			         }
 				   }
 				  click=false;
@@ -175,15 +175,15 @@ public class AnimsGUI : MonoBehaviour {
 				  {
 				  moveCtrlScript.externalAnims=true;
 				  if(!StaticSwitches.LinkedToRobot){
-				  script_00=GetComponentInChildren<SimpleMove06_Anims>(); 
-				  if(script_00) script_00.Lotus();
+				  anims=GetComponentInChildren<SimpleMove06_Anims>(); 
+				  if(anims) anims.Lotus();
 				  }
 				   else{
-				    GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				    GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-			         script_00=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(script_00) script_00.Lotus(); 
+			         anims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(anims) anims.Lotus(); 
 			         }
 				   }
 				  click=false;
@@ -194,11 +194,11 @@ public class AnimsGUI : MonoBehaviour {
 				  if(!StaticSwitches.LinkedToRobot){
 				  }
 				   else{
-				    GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				    GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-			         script_00=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(script_00) script_00.Jump(); 
+			         anims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(anims) anims.Jump(); 
 			         }
 				   }
 				  click=false;
@@ -207,15 +207,15 @@ public class AnimsGUI : MonoBehaviour {
 				  {
 				  moveCtrlScript.externalAnims=true;
 				  if(!StaticSwitches.LinkedToRobot){
-				  script_00=GetComponentInChildren<SimpleMove06_Anims>(); 
-				  if(script_00) script_00.Sleep();
+				  anims=GetComponentInChildren<SimpleMove06_Anims>(); 
+				  if(anims) anims.Sleep();
 				  }
 				   else{
-				    GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				    GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-			         script_00=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(script_00) script_00.Sleep(); 
+			         anims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(anims) anims.Sleep(); 
 			         }
 				   }
 				  click=false;
@@ -224,15 +224,15 @@ public class AnimsGUI : MonoBehaviour {
 				  {
 				  moveCtrlScript.externalAnims=true;
 				  if(!StaticSwitches.LinkedToRobot){
-				  script_00=GetComponentInChildren<SimpleMove06_Anims>(); 
-				  if(script_00) script_00.Transat();
+				  anims=GetComponentInChildren<SimpleMove06_Anims>(); 
+				  if(anims) anims.Transat();
 				  }
 				   else{
-				    GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				    GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-			         script_00=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(script_00) script_00.Transat(); 
+			         anims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(anims) anims.Transat(); 
 			         }
 				   }
 				  click=false;
@@ -241,15 +241,15 @@ public class AnimsGUI : MonoBehaviour {
 				  {
 				  moveCtrlScript.externalAnims=true;
 				  if(!StaticSwitches.LinkedToRobot){
-				  script_00=GetComponentInChildren<SimpleMove06_Anims>(); 
-				  if(script_00) script_00.Turn();
+				  anims=GetComponentInChildren<SimpleMove06_Anims>(); 
+				  if(anims) anims.Turn();
 				  }
 				   else{
-				    GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				    GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-			         script_00=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(script_00) script_00.Turn(); 
+			         anims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(anims) anims.Turn(); 
 			         }
 				   }
 				  click=false;
@@ -260,11 +260,11 @@ public class AnimsGUI : MonoBehaviour {
 				  if(!StaticSwitches.LinkedToRobot){
 				  }
 				   else{
-				    GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				    GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-			         script_00=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(script_00) script_00.Wave(); 
+			         anims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(anims) anims.Wave(); 
 			         }
 				   }
 				  click=false;
@@ -275,15 +275,15 @@ public class AnimsGUI : MonoBehaviour {
 				  {
 				  moveCtrlScript.externalAnims=false;
 				  if(!StaticSwitches.LinkedToRobot){
-				  script_00=GetComponentInChildren<SimpleMove06_Anims>(); 
-				  if(script_00) script_00.Idle();
+				  anims=GetComponentInChildren<SimpleMove06_Anims>(); 
+				  if(anims) anims.Idle();
 				  }
 				   else{
-				    GameObject tempG=GameObject.FindGameObjectWithTag("myRobot");
-			        if (tempG!=null)
+				    GameObject robot=GameObject.FindGameObjectWithTag("myRobot");
+			        if (robot!=null)
 			         {
-			         script_00=tempG.GetComponent<SimpleMove06_Anims>();
-			         if(script_00) script_00.Idle(); 
+			         anims=robot.GetComponent<SimpleMove06_Anims>();
+			         if(anims) anims.Idle(); 
 			         }
 				   }
 				  click=false;
