@@ -11,7 +11,7 @@ public class WaterSwimTrigger : MonoBehaviour
 
     public float coll_Y;
 
-    private SimpleMove06_Anims script_00;
+    private SimpleMove06_Anims anims;
     
     private MAv_UniversalMove_01 mavUnivMove;
 
@@ -24,9 +24,9 @@ public class WaterSwimTrigger : MonoBehaviour
         
         localPlayer = GameObject.FindWithTag("Player");
         
-        // This declares a new local variable, so the script_00 field stays unset until
+        // This declares a new local variable, so the anims field stays unset until
         // OnTriggerExit.
-        SimpleMove06_Anims script_00 = GetComponentInChildren<SimpleMove06_Anims>();
+        SimpleMove06_Anims anims = GetComponentInChildren<SimpleMove06_Anims>();
         
         mavUnivMove = localPlayer.GetComponent<MAv_UniversalMove_01>(); // vrai ligne  
        
@@ -75,10 +75,10 @@ public class WaterSwimTrigger : MonoBehaviour
             camScrpt.targetHeight = 3.5f;
             // The search is over this trigger's children, so FlyIdle runs only if one of them has
             // SimpleMove06_Anims.
-            script_00 = GetComponentInChildren<SimpleMove06_Anims>();
-            if (script_00)
+            anims = GetComponentInChildren<SimpleMove06_Anims>();
+            if (anims)
             {
-                script_00.FlyIdle();
+                anims.FlyIdle();
             }
         }
     }
