@@ -29,7 +29,7 @@ public class MoveVehicleMonoPlay : MonoBehaviour {
 	public bool seatBusy = false;
 	private MAv_UniversalMove_01 mavUnivMove;
 	private SimpleMove06_Anims anim06;
-	private WowCamera_003 scrpt; // name of the script on the camera
+	private WowCamera_003 camScrpt; // name of the script on the camera
 	private CharacterController controller;
 	private GameObject localPlayer;
 	private GameObject vehicle;
@@ -41,7 +41,7 @@ public class MoveVehicleMonoPlay : MonoBehaviour {
 		controller = localPlayer.GetComponent<CharacterController>();
 		mavUnivMove = localPlayer.GetComponent(typeof(MAv_UniversalMove_01)) as MAv_UniversalMove_01 ;
 		vehicle = GameObject.FindWithTag (vehicleTagName);
-		scrpt = (WowCamera_003) camera_01.GetComponent (typeof(WowCamera_003));
+		camScrpt = (WowCamera_003) camera_01.GetComponent (typeof(WowCamera_003));
 		
 	}
 	
@@ -89,7 +89,7 @@ public class MoveVehicleMonoPlay : MonoBehaviour {
 		}
 		if(camera_01 != null)
 		{
-		scrpt.maxDistance = maxCamDistance;
+		camScrpt.maxDistance = maxCamDistance;
 		}
 	}
 	}
@@ -121,7 +121,7 @@ public class MoveVehicleMonoPlay : MonoBehaviour {
 					}
 					if(camera_01 != null)
 					{
-					scrpt.maxDistance = maxCamDistanceOff;
+					camScrpt.maxDistance = maxCamDistanceOff;
 					}
 					seatBusy = false;
 					if(anim06 != null) anim06.FlyIdle();
