@@ -9,7 +9,7 @@ public partial class Vitesse : MonoBehaviour {
 	// Use this for initialization
 	public GameObject joueur;
 
-	private SimpleMove06_Anims script_01;
+	private SimpleMove06_Anims anims;
 	
 	void Start () 
 	{
