@@ -180,10 +180,10 @@ public class DirectClickToNextScene : MonoBehaviour
 			print (" Player ne trouve pas la camera");
 		}
 		
-		GameObject[] pas = GameObject.FindGameObjectsWithTag("passenger");
-		if(pas.Length > 0)
+		GameObject[] passengers = GameObject.FindGameObjectsWithTag("passenger");
+		if(passengers.Length > 0)
 		{
-			foreach (GameObject pa in pas)
+			foreach (GameObject passenger in passengers)
 			{
 				if (cam)
 				{

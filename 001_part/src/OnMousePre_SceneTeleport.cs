@@ -152,10 +152,10 @@ public class OnMousePre_SceneTeleport : MonoBehaviour {
 				onePass = false;
 			}
 
-			GameObject[] pas = GameObject.FindGameObjectsWithTag("passenger");
-			if(pas.Length > 0)
+			GameObject[] passengers = GameObject.FindGameObjectsWithTag("passenger");
+			if(passengers.Length > 0)
 			{
-				foreach (GameObject pa in pas)
+				foreach (GameObject passenger in passengers)
 				{
 					if (cam)
 					{

@@ -81,9 +81,9 @@ public class OnMouseTeleport : MonoBehaviour {
 				player.transform.position = destination.transform.position;
 				yield return new WaitForSeconds(0.05f);
 			}
-			GameObject[] pas = (GameObject[]) GameObject.FindGameObjectsWithTag("passenger");
+			GameObject[] passengers = (GameObject[]) GameObject.FindGameObjectsWithTag("passenger");
 			// The camera animation is replayed once for each passenger found.
-			foreach(GameObject pa in pas)
+			foreach(GameObject passenger in passengers)
 			{
 				if (cam)
 				{

@@ -101,8 +101,8 @@ public class OpenURL_ByMouseOrTrigger : MonoBehaviour
             
             // The camera animation is played once per tagged passenger, so three passengers
             // restart it three times.
-            GameObject[] pas = GameObject.FindGameObjectsWithTag("passenger");
-			foreach (GameObject pa in pas)
+            GameObject[] passengers = GameObject.FindGameObjectsWithTag("passenger");
+			foreach (GameObject passenger in passengers)
             {
 				if(cam)
 				{
