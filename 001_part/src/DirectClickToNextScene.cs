@@ -78,9 +78,9 @@ public class DirectClickToNextScene : MonoBehaviour
 	{
 		// Start assumes objects tagged Player and NetworkController exist; if either is missing,
 		// the GetComponent calls throw.
-		cam = GameObject.FindWithTag("MainCamera") as GameObject;
-		player = GameObject.FindWithTag("Player") as GameObject;
-		NtwkCtrl = GameObject.FindWithTag("NetworkController") as GameObject;
+		cam = GameObject.FindWithTag("MainCamera");
+		player = GameObject.FindWithTag("Player");
+		NtwkCtrl = GameObject.FindWithTag("NetworkController");
 		DBPlaySpCtrl = NtwkCtrl.GetComponent<DB_PlayerSpawnController_02>();
 		DBPersoSpells = player.GetComponent<DB_PersonalSpells_03>();
 		keepSplashScreen = false;

@@ -51,8 +51,8 @@ public class OnMousePre_SceneTeleport : MonoBehaviour {
 	void Start () {
 
 		onePass = false;
-		cam = GameObject.FindWithTag("MainCamera") as GameObject;
-		player = GameObject.FindWithTag("Player") as GameObject;
+		cam = GameObject.FindWithTag("MainCamera");
+		player = GameObject.FindWithTag("Player");
 	}
 	
 	

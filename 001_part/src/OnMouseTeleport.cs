@@ -81,7 +81,7 @@ public class OnMouseTeleport : MonoBehaviour {
 				player.transform.position = destination.transform.position;
 				yield return new WaitForSeconds(0.05f);
 			}
-			GameObject[] passengers = (GameObject[]) GameObject.FindGameObjectsWithTag("passenger");
+			GameObject[] passengers = GameObject.FindGameObjectsWithTag("passenger");
 			// The camera animation is replayed once for each passenger found.
 			foreach(GameObject passenger in passengers)
 			{

@@ -157,8 +157,8 @@ public class TransferToSceneTrigger : MonoBehaviour {
 				// written back into the field, so each entry shifts the point again.
 				// StaticSwitches.arrivingPosition was set before this step, so it keeps the
 				// unshifted value.
-				transferToPosition.x = (int)Math.Ceiling((double)(transferToPosition.x + rand.Next(randomSurface)));
-				transferToPosition.z = (int)Math.Ceiling((double)(transferToPosition.z + rand.Next(randomSurface)));
+				transferToPosition.x = (int)Math.Ceiling(transferToPosition.x + rand.Next(randomSurface));
+				transferToPosition.z = (int)Math.Ceiling(transferToPosition.z + rand.Next(randomSurface));
 
 				// Only the collider that entered is moved. The scene load starts after the move.
 				other.transform.position = transferToPosition;
