@@ -121,7 +121,6 @@ public class DirectClickToNextScene : MonoBehaviour
 	IEnumerator OnMouseDown()
 	{
 		System.Random r = new System.Random();
-		Vector3 myPosition = transform.position ;
 		// Adds 0 to 2 units and rounds up, so arrivals spread over a small grid. For example 10.2
 		// + 2 becomes 13. The offset is added to the field itself, so repeated clicks keep
 		// drifting the point.

@@ -38,11 +38,10 @@ public class PierreDeFoyer : MonoBehaviour {
        GUI.skin = gSkin ; 
        GUI.contentColor =  Color.blue;
 
-       string hm = "Home";
        if (StaticSwitches.display == true)
        {
 
-           if (GUI.Button(new Rect(Screen.width - 50, Screen.height - 50, 47, 43), hm))
+           if (GUI.Button(new Rect(Screen.width - 50, Screen.height - 50, 47, 43), "Home"))
            {
 
                if (StaticSwitches.switchGUI == false)

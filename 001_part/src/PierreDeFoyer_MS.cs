@@ -89,11 +89,9 @@ public class PierreDeFoyer_MS : MonoBehaviour
 		GUI.skin = gSkin;
 		GUI.contentColor = Color.blue;
 		
-		string s2 = "Home";
-
 		// The button only shows while StaticSwitches.display is true. The splash screen sets
 		// display to false, which hides the button during a load.
-		if (StaticSwitches.display && GUI.Button(new Rect(Screen.width - 50, Screen.height - 50, 47, 43), s2))
+		if (StaticSwitches.display && GUI.Button(new Rect(Screen.width - 50, Screen.height - 50, 47, 43), "Home"))
 		{
 			// While switchGUI is on, travel is refused and the alert is raised instead.
 			if (StaticSwitches.switchGUI == false)
