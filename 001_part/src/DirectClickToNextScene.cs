@@ -355,11 +355,11 @@ public class DirectClickToNextScene : MonoBehaviour
 	void StartIdle()
 	{
 		
-		SimpleMove06_Anims idle3 = GetComponentInChildren<SimpleMove06_Anims>();
-		if(idle3)
+		SimpleMove06_Anims anims = GetComponentInChildren<SimpleMove06_Anims>();
+		if(anims)
 		{
 			Debug.Log(" dans directClickToNextScene, suis dans StartIdle(), script_00");
-			idle3.Idle();
+			anims.Idle();
 		}
 		
 		
