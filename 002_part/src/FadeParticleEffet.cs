@@ -19,8 +19,7 @@ public class FadeParticleEffet : MonoBehaviour {
     /// waitStart, then emits for timeLine seconds.
     /// </summary>
     public virtual IEnumerator Start() {
-        bool flag = true;
-        if(switchOn == flag)
+        if(switchOn)
         {
             particleEmitter.emit = true;
             appuis = true;
@@ -36,9 +35,8 @@ public class FadeParticleEffet : MonoBehaviour {
     }
 
     public virtual void Update() {
-        bool flag = true;
         // appuis is only set in switchOn mode, so the key stops nothing otherwise.
-        if(appuis == flag && Input.GetKeyDown("m"))
+        if(appuis && Input.GetKeyDown("m"))
         {
             Disparition();
         }

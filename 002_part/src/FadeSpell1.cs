@@ -25,8 +25,7 @@ public class FadeSpell1 : MonoBehaviour {
     /// switchOn fades in at once. Otherwise the fade-in waits waitStart seconds.
     /// </summary>
     public virtual IEnumerator Start() {
-        bool flag = true;
-        if(switchOn == flag)
+        if(switchOn)
         {
             switchMode = true;
             fadeInDoor = true;
@@ -40,9 +39,8 @@ public class FadeSpell1 : MonoBehaviour {
     }
 
     public virtual void Update() {
-        bool flag = true;
         // Alpha rises by delayTimeFadeIn per second. At 0.2, going from 0 to 1 takes 5 seconds.
-        if(fadeInDoor == flag)
+        if(fadeInDoor)
         {
             float num = renderer.material.color.a + delayTimeFadeIn * Time.deltaTime;
             Color color = renderer.material.color;
@@ -61,11 +59,11 @@ public class FadeSpell1 : MonoBehaviour {
         {
             fadeInDoor = false;
         }
-        if(timeLineDoor == flag)
+        if(timeLineDoor)
         {
             StartCoroutine(TimeLife());
         }
-        if(fadeOutDoor == flag)
+        if(fadeOutDoor)
         {
             float num2 = renderer.material.color.a - delayTimeFadeOut * Time.deltaTime;
             Color color2 = renderer.material.color;
