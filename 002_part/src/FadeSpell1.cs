@@ -42,9 +42,8 @@ public class FadeSpell1 : MonoBehaviour {
         // Alpha rises by delayTimeFadeIn per second. At 0.2, going from 0 to 1 takes 5 seconds.
         if(fadeInDoor)
         {
-            float num = renderer.material.color.a + delayTimeFadeIn * Time.deltaTime;
             Color color = renderer.material.color;
-            color.a = num;
+            color.a = color.a + delayTimeFadeIn * Time.deltaTime;
             renderer.material.color = color;
         }
         // switchMode stays false only when switchOn is false, so only that mode ever fades out;
@@ -65,10 +64,9 @@ public class FadeSpell1 : MonoBehaviour {
         }
         if(fadeOutDoor)
         {
-            float num2 = renderer.material.color.a - delayTimeFadeOut * Time.deltaTime;
-            Color color2 = renderer.material.color;
-            color2.a = num2;
-            renderer.material.color = color2;
+            Color color = renderer.material.color;
+            color.a = color.a - delayTimeFadeOut * Time.deltaTime;
+            renderer.material.color = color;
         }
         // Fade-out stops only once alpha has dropped below zero.
         if(renderer.material.color.a < 0)
