@@ -21,8 +21,7 @@ public class DeepSwitch : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerExit(Collider joueur)
 	{
-		bool oui = true;
-		if (switcheur.active == oui)
+		if (switcheur.active)
 		{
 			DeDeepA();
 		}
@@ -34,9 +33,8 @@ public class DeepSwitch : MonoBehaviour
 	
 	public virtual void DeDeepA()
 	{
-		bool oui = true;
 		// The swap is skipped while the inner button is showing.
-		if (boutonInt.active == oui)
+		if (boutonInt.active)
 		{
 			return;
 		}
@@ -69,9 +67,8 @@ public class DeepSwitch : MonoBehaviour
 	
 	public virtual void DeSurfaceA()
 	{
-		bool oui = true;
 		// The swap is skipped while the outer button is showing.
-		if (boutonExt.active == oui)
+		if (boutonExt.active)
 		{
 			return;
 		}

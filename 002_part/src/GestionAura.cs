@@ -10,22 +10,19 @@ public class GestionAura : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool oui = true;
 		float distance = Vector3.Distance(other.position, transform.position);
-		if (ActivTrig.auractive == oui)
+		if (ActivTrig.auractive)
 		{
 			// The alpha grows with distance, for example 10 units gives 0.8; beyond 12.5 units it
 			// goes above 1.
-			float scoreRate = distance*0.08f;
 			Color aurarender = aura.renderer.material.color;
-			aurarender.a = scoreRate;
+			aurarender.a = distance*0.08f;
 			aura.renderer.material.color = aurarender;
 		}
 		else
 		{
-			int non = 0;
 			Color aurarender = aura.renderer.material.color;
-			aurarender.a = non;
+			aurarender.a = 0;
 			aura.renderer.material.color = aurarender;
 		}
 	}
