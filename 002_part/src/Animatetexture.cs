@@ -18,13 +18,13 @@ public class Animatetexture : MonoBehaviour {
     /// nonzero or the modulo throws.
     /// </summary>
     public virtual void Update() {
-        int num = (int)(Time.time * framesPerSecond);
-        num = num % (uvAnimationTileX * uvAnimationTileY);
+        int index = (int)(Time.time * framesPerSecond);
+        index = index % (uvAnimationTileX * uvAnimationTileY);
         Vector2 size = new Vector2(1.0f / uvAnimationTileX, 1.0f / uvAnimationTileY);
-        int num2 = num % uvAnimationTileX;
-        int num3 = num / uvAnimationTileX;
+        int uIndex = index % uvAnimationTileX;
+        int vIndex = index / uvAnimationTileX;
         // With 4x1 tiles at t=0.25s the frame is 2, giving offset (0.5, 0) and scale (0.25, 1).
-        Vector2 offset = new Vector2(num2 * size.x, 1.0f - size.y - (num3 * size.y));
+        Vector2 offset = new Vector2(uIndex * size.x, 1.0f - size.y - (vIndex * size.y));
         renderer.material.SetTextureOffset("_MainTex", offset);
         renderer.material.SetTextureScale("_MainTex", size);
     }
