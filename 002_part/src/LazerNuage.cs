@@ -31,12 +31,12 @@ public class LazerNuage : MonoBehaviour
         lazer[3].animation.Play("LazerN");
         // Playing, stopping after 0.01 s and playing again restarts the four "LazerN" clips from
         // their start.
-        yield return (object) new WaitForSeconds(0.01F);
+        yield return new WaitForSeconds(0.01F);
         lazer[0].animation.Stop();
         lazer[1].animation.Stop();
         lazer[2].animation.Stop();
         lazer[3].animation.Stop();
-        yield return (object) new WaitForSeconds(0.01F);
+        yield return new WaitForSeconds(0.01F);
         lazer[0].animation.Play("LazerN");
         lazer[1].animation.Play("LazerN");
         lazer[2].animation.Play("LazerN");
@@ -44,31 +44,31 @@ public class LazerNuage : MonoBehaviour
         sonN.audio.Play();
         // From the first restart, lazerB fires after 7+7+7+9+15 = 45 s. The lightning then shows
         // for another 7 s.
-        yield return (object) new WaitForSeconds((float) 7);
+        yield return new WaitForSeconds(7);
         lazer[0].animation.Play("LazerN");
         lazer[1].animation.Play("LazerN");
         lazer[2].animation.Play("LazerN");
         lazer[3].animation.Play("LazerN");
         sonN.audio.Play();
-        yield return (object) new WaitForSeconds((float) 7);
+        yield return new WaitForSeconds(7);
         lazer[4].animation.Play("Lazer");
         lazer[5].animation.Play("Lazer");
         lazer[6].animation.Play("Lazer");
         lazer[7].animation.Play("Lazer");
         sonB.audio.Play();
-        yield return (object) new WaitForSeconds((float) 7);
+        yield return new WaitForSeconds(7);
         lazer[4].animation.Play("Lazer");
         lazer[5].animation.Play("Lazer");
         lazer[6].animation.Play("Lazer");
         lazer[7].animation.Play("Lazer");
         sonB.audio.Play();
-        yield return (object) new WaitForSeconds((float) 9);
+        yield return new WaitForSeconds(9);
         lazer[4].animation.Play("Lazer");
         lazer[5].animation.Play("Lazer");
         lazer[6].animation.Play("Lazer");
         lazer[7].animation.Play("Lazer");
         sonB.audio.Play();
-        yield return (object) new WaitForSeconds((float) 15);
+        yield return new WaitForSeconds(15);
         lazerB.animation.Play("LazerB");
         sonBlu.audio.Play();
         // The lightning is hidden only by switching its MeshRenderer on and off. The objects
@@ -77,7 +77,7 @@ public class LazerNuage : MonoBehaviour
         RuntimeServices.SetProperty(eclair[1].GetComponent("MeshRenderer"), "enabled", true);
         RuntimeServices.SetProperty(eclair[2].GetComponent("MeshRenderer"), "enabled", true);
         RuntimeServices.SetProperty(eclair[3].GetComponent("MeshRenderer"), "enabled", true);
-        yield return (object) new WaitForSeconds((float) 7);
+        yield return new WaitForSeconds(7);
         RuntimeServices.SetProperty(eclair[0].GetComponent("MeshRenderer"), "enabled", false);
         RuntimeServices.SetProperty(eclair[1].GetComponent("MeshRenderer"), "enabled", false);
         RuntimeServices.SetProperty(eclair[2].GetComponent("MeshRenderer"), "enabled", false);
