@@ -38,79 +38,79 @@ public class GameObjectViaKey : MonoBehaviour {
     /// The copy has no parent, so it stays where it spawned if this object later moves.
     /// </summary>
     public virtual void Generate01() {
-        GameObject gameObject = (GameObject)Instantiate(emitter01, transform.position, transform.rotation);
+        Instantiate(emitter01, transform.position, transform.rotation);
     }
 
     public virtual void Generate02() {
-        GameObject gameObject = (GameObject)Instantiate(emitter02, transform.position, transform.rotation);
+        Instantiate(emitter02, transform.position, transform.rotation);
     }
 
     public virtual void Generate03() {
-        GameObject gameObject = (GameObject)Instantiate(emitter03, transform.position, transform.rotation);
+        Instantiate(emitter03, transform.position, transform.rotation);
     }
 
     public virtual void Generate04() {
-        GameObject gameObject = (GameObject)Instantiate(emitter04, transform.position, transform.rotation);
+        Instantiate(emitter04, transform.position, transform.rotation);
     }
 
     public virtual void Generate05() {
-        GameObject gameObject = (GameObject)Instantiate(emitter05, transform.position, transform.rotation);
+        Instantiate(emitter05, transform.position, transform.rotation);
     }
 
     public virtual void Generate06() {
-        GameObject gameObject = (GameObject)Instantiate(emitter06, transform.position, transform.rotation);
+        Instantiate(emitter06, transform.position, transform.rotation);
     }
 
     public virtual void Generate07() {
-        GameObject gameObject = (GameObject)Instantiate(emitter07, transform.position, transform.rotation);
+        Instantiate(emitter07, transform.position, transform.rotation);
     }
 
     public virtual void Generate08() {
-        GameObject gameObject = (GameObject)Instantiate(emitter08, transform.position, transform.rotation);
+        Instantiate(emitter08, transform.position, transform.rotation);
     }
 
     public virtual void Generate09() {
-        GameObject gameObject = (GameObject)Instantiate(emitter09, transform.position, transform.rotation);
+        Instantiate(emitter09, transform.position, transform.rotation);
     }
 
     public virtual void Generate10() {
-        GameObject gameObject = (GameObject)Instantiate(emitter10, transform.position, transform.rotation);
+        Instantiate(emitter10, transform.position, transform.rotation);
     }
 
     public virtual void Generate11() {
-        GameObject gameObject = (GameObject)Instantiate(emitter11, transform.position, transform.rotation);
+        Instantiate(emitter11, transform.position, transform.rotation);
     }
 
     public virtual void Generate12() {
-        GameObject gameObject = (GameObject)Instantiate(emitter12, transform.position, transform.rotation);
+        Instantiate(emitter12, transform.position, transform.rotation);
     }
 
     public virtual void Generate13() {
-        GameObject gameObject = (GameObject)Instantiate(emitter13, transform.position, transform.rotation);
+        Instantiate(emitter13, transform.position, transform.rotation);
     }
 
     public virtual void Generate14() {
-        GameObject gameObject = (GameObject)Instantiate(emitter14, transform.position, transform.rotation);
+        Instantiate(emitter14, transform.position, transform.rotation);
     }
 
     public virtual void Generate15() {
-        GameObject gameObject = (GameObject)Instantiate(emitter15, transform.position, transform.rotation);
+        Instantiate(emitter15, transform.position, transform.rotation);
     }
 
     public virtual void Generate16() {
-        GameObject gameObject = (GameObject)Instantiate(emitter16, transform.position, transform.rotation);
+        Instantiate(emitter16, transform.position, transform.rotation);
     }
 
     public virtual void Generate17() {
-        GameObject gameObject = (GameObject)Instantiate(emitter17, transform.position, transform.rotation);
+        Instantiate(emitter17, transform.position, transform.rotation);
     }
 
     public virtual void Generate18() {
-        GameObject gameObject = (GameObject)Instantiate(emitter18, transform.position, transform.rotation);
+        Instantiate(emitter18, transform.position, transform.rotation);
     }
 
     public virtual void Generate19() {
-        GameObject gameObject = (GameObject)Instantiate(emitter19, transform.position, transform.rotation);
+        Instantiate(emitter19, transform.position, transform.rotation);
     }
 
     /// <summary>
