@@ -19,7 +19,7 @@ public class DeepSwitch : MonoBehaviour
 	/// The switcheur being active is taken as meaning the current mood is deep, so leaving the
 	/// trigger goes the other way.
 	/// </summary>
-	public virtual void OnTriggerExit(Collider joueur)
+	public virtual void OnTriggerExit(Collider other)
 	{
 		if (switcheur.active)
 		{

@@ -34,9 +34,9 @@ public class flou : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Any collider entering fires this, not only the joueur field; the parameter hides that field.
+	/// Any collider entering fires this, not only the joueur field.
 	/// </summary>
-	public virtual void OnTriggerEnter(Collider joueur)
+	public virtual void OnTriggerEnter(Collider other)
 	{
 		Debug.Log("BlurOn de Trigger exit panneau");
 		RenderSettings.fogDensity = fogSousEauDens;
@@ -47,7 +47,7 @@ public class flou : MonoBehaviour
 		eauInt.active = true;
 	}
 
-	public virtual void OnTriggerExit(Collider joueur)
+	public virtual void OnTriggerExit(Collider other)
 	{
 		Debug.Log("BlurOff de trigger enter entree eau");
 		// Exit restores exactly the values Start applied.
