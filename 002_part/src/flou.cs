@@ -12,7 +12,7 @@ public class flou : MonoBehaviour
 
 	public Color fogDehorsCoul;
 
-	public float fogSousEauDens = 0.004999999888241291f;
+	public float fogSousEauDens = 0.005f;
 
 	public Color fogSousEauCoul;
 
