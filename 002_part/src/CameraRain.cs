@@ -372,7 +372,7 @@ public class CameraRain : MonoBehaviour {
 	dropAnimator.damping = Random.Range(.8f, 1.2f);
    }
 
-   // The drop buffer made in Start is let go with the camera.
+   // The drop buffer made in Awake is let go with the camera.
    public void OnDestroy () {
 	if (accumDropBuffer != null)
 		accumDropBuffer.Release();
