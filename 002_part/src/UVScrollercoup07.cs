@@ -10,10 +10,10 @@ public class UVScrollercoup07 : MonoBehaviour {
     }
 
     public virtual void Update() {
-        // Both maps scroll leftwards. At t=20s num is 2, giving bump (-0.29, 2) and main (-0.2,
+        // Both maps scroll leftwards. At t=20s offset is 2, giving bump (-0.29, 2) and main (-0.2,
         // 2).
-        float num = Time.time * scrollSpeed;
-        renderer.material.SetTextureOffset("_BumpMap", new Vector2(num / -7.0f, num));
-        renderer.material.SetTextureOffset("_MainTex", new Vector2(num / -10f, num));
+        float offset = Time.time * scrollSpeed;
+        renderer.material.SetTextureOffset("_BumpMap", new Vector2(offset / -7.0f, offset));
+        renderer.material.SetTextureOffset("_MainTex", new Vector2(offset / -10f, offset));
     }
 }
