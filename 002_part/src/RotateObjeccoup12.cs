@@ -10,8 +10,8 @@ public class RotateObjeccoup12 : MonoBehaviour {
     }
 
     public virtual void Update() {
-        float num = Time.deltaTime * speed;
+        float angle = Time.deltaTime * speed;
         // X and Z turn 1 degree per frame, while Y turns speed degrees per second.
-        transform.Rotate(-1, num, -1);
+        transform.Rotate(-1, angle, -1);
     }
 }

@@ -10,8 +10,8 @@ public class RotateObjectright12 : MonoBehaviour {
     }
 
     public virtual void Update() {
-        float num = Time.deltaTime * speed;
+        float angle = Time.deltaTime * speed;
         // At speed 10 this makes one full turn every 36 seconds.
-        transform.Rotate(0, num, 0);
+        transform.Rotate(0, angle, 0);
     }
 }
