@@ -20,8 +20,7 @@ public class TimedDeleteef1 : MonoBehaviour {
     /// stays.
     /// </summary>
     public virtual IEnumerator Start() {
-        bool flag = true;
-        if(switchOn == flag)
+        if(switchOn)
         {
             appuis = true;
         }
