@@ -18,8 +18,7 @@ public class WaterSwitch : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerExit(Collider joueur)
 	{
-		bool oui = true;
-		if (switcheur.active == oui)
+		if (switcheur.active)
 		{
 			DeDeepA();
 		}
@@ -31,8 +30,7 @@ public class WaterSwitch : MonoBehaviour
 	
 	public virtual void DeDeepA()
 	{
-		bool oui = true;
-		if (boutonInt.active == oui)
+		if (boutonInt.active)
 		{
 			return;
 		}
@@ -62,8 +60,7 @@ public class WaterSwitch : MonoBehaviour
 	
 	public virtual void DeSurfaceA()
 	{
-		bool oui = true;
-		if (boutonExt.active == oui)
+		if (boutonExt.active)
 		{
 			return;
 		}
