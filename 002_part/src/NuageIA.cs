@@ -39,7 +39,7 @@ public class NuageIA : MonoBehaviour
         {
             // The spin is a per-frame angle, so it depends on frame rate. It stays 0 until
             // Rotation first runs.
-            transform.Rotate((float) 0, ((float) (megaRand1 * megaRand2)) * 50, (float) 0);
+            transform.Rotate(0, megaRand1 * megaRand2 * 50, 0);
             // The busy flags keep at most one Check and one Rotation coroutine alive at a time.
             if (!time1busy)
             {
@@ -67,20 +67,20 @@ public class NuageIA : MonoBehaviour
         Debug.Log(RuntimeServices.op_Addition("megaScore1 = ", megaScore1));
         // The score is sampled twice, 25 s apart. Only the second sample is used for the scale and
         // the class.
-        yield return (object) new WaitForSeconds((float) 25);
+        yield return new WaitForSeconds(25);
         megaScore2 = RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(centraliseurNoir.GetComponent("CentraliseurNoir"), "megaScore"));
         Debug.Log(RuntimeServices.op_Addition("megaScore2 = ", megaScore2));
         if (systeme)
         {
             rotationy = false;
-            Debug.Log((object) "la rotation s\'arrete parce que les deux scores sont différents");
+            Debug.Log("la rotation s\'arrete parce que les deux scores sont différents");
             Formalisation();
         }
         else
         {
             // Clearing the flag lets Update start a new 25 s Check on the next frame.
             time1busy = false;
-            Debug.Log((object) "la rotation continue, les scores sont identiques");
+            Debug.Log("la rotation continue, les scores sont identiques");
         }
     }
     public virtual IEnumerator Rotation()
@@ -92,7 +92,7 @@ public class NuageIA : MonoBehaviour
         // 0.25 × 0.125 × 50 ≈ 1.56° per frame. It is resampled every 2 s.
         megaRand1 = random1 * random2;
         megaRand2 = megaRand1 * random1;
-        yield return (object) new WaitForSeconds((float) 2);
+        yield return new WaitForSeconds(2);
         time2busy = false;
     }
     public virtual void Formalisation()
@@ -101,38 +101,38 @@ public class NuageIA : MonoBehaviour
         int currentLevel;
         // All three axes get the same value. For example, a score of 0.02 gives a uniform scale of
         // 20.
-        float scaleValueY = (float) (megaScore2 * 1000);
+        float scaleValueY = megaScore2 * 1000;
         Vector3 scaleY = formalisation.transform.localScale;
         scaleY.y = scaleValueY;
         formalisation.transform.localScale = scaleY;
-        float scaleValueX = (float) (megaScore2 * 1000);
+        float scaleValueX = megaScore2 * 1000;
         Vector3 scaleX = formalisation.transform.localScale;
         scaleX.x = scaleValueX;
         formalisation.transform.localScale = scaleX;
-        float scaleValueZ = (float) (megaScore2 * 1000);
+        float scaleValueZ = megaScore2 * 1000;
         Vector3 scaleZ = formalisation.transform.localScale;
         scaleZ.z = scaleValueZ;
         formalisation.transform.localScale = scaleZ;
         // The bands are (1,15), [15,25), [25,35) and [35,50). Scores outside them match no branch.
-        if (!((double) megaScore2 <= 1) && !((double) megaScore2 >= 15))
+        if (!(megaScore2 <= 1) && !(megaScore2 >= 15))
         {
             currentLevel = 1;
-            Debug.Log((object) "Nuage de Classe 1");
+            Debug.Log("Nuage de Classe 1");
         }
-        if (!((double) megaScore2 < 15) && !((double) megaScore2 >= 25))
+        if (!(megaScore2 < 15) && !(megaScore2 >= 25))
         {
             currentLevel = 2;
-            Debug.Log((object) "Nuage de Classe 2");
+            Debug.Log("Nuage de Classe 2");
         }
-        if (!((double) megaScore2 < 25) && !((double) megaScore2 >= 35))
+        if (!(megaScore2 < 25) && !(megaScore2 >= 35))
         {
             currentLevel = 3;
-            Debug.Log((object) "Nuage de Classe 3");
+            Debug.Log("Nuage de Classe 3");
         }
-        if (!((double) megaScore2 < 35) && !((double) megaScore2 >= 50))
+        if (!(megaScore2 < 35) && !(megaScore2 >= 50))
         {
             currentLevel = 4;
-            Debug.Log((object) "Nuage de Classe 4");
+            Debug.Log("Nuage de Classe 4");
         }
         preformel.animation.Play("Lancement");
         // Handing over enables the next cloud and resets its flags so it starts spinning at once.

@@ -21,6 +21,6 @@ public class VaisseauLumiere : MonoBehaviour
         lumiere[3].animation.Play("VaisseauLumiere");
         lumiere[4].animation.Play("VaisseauLumiere");
         lumiere[5].animation.Play("VaisseauLumiere");
-        Debug.Log((object) "LUMIEEEEEERREEEEEEE");
+        Debug.Log("LUMIEEEEEERREEEEEEE");
     }
 }
