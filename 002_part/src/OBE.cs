@@ -47,8 +47,8 @@ public class OBE : MonoBehaviour
 	{
 		// Instantiate appends "(Clone)" to the name. Find returns one active match only, so only
 		// that copy is destroyed.
-		GameObject gameObject = GameObject.Find("UnitorEther(Clone)");
-		Destroy(gameObject);
+		GameObject etherClone = GameObject.Find("UnitorEther(Clone)");
+		Destroy(etherClone);
 	}
 
 	public virtual IEnumerator EtherOn()

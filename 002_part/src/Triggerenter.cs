@@ -10,7 +10,7 @@ public class Triggerenter : MonoBehaviour {
 
     public virtual void OnTriggerEnter(Collider other) {
         // Needs an object tagged Joueur and TriggerExit assigned. Any entering collider moves it.
-        GameObject gameObject = GameObject.FindWithTag("Joueur");
-        gameObject.transform.position = TriggerExit.position;
+        GameObject player = GameObject.FindWithTag("Joueur");
+        player.transform.position = TriggerExit.position;
     }
 }
