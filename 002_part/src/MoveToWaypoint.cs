@@ -41,13 +41,13 @@ public class MoveToWaypoint : MonoBehaviour
 
 	public virtual void MoveTowardWaypoint()
 	{
-		Vector3 vector = currentWaypoint.transform.position - transform.position;
+		Vector3 toWaypoint = currentWaypoint.transform.position - transform.position;
 		// Constant speed. At 10 units/s and 60 fps a step is about 0.17 units.
-		Vector3 b = vector.normalized * moveSpeed * Time.deltaTime;
-		transform.position += b;
+		Vector3 step = toWaypoint.normalized * moveSpeed * Time.deltaTime;
+		transform.position += step;
 		// The turn blends 4*deltaTime per frame, about 0.067 at 60 fps, so facing lags behind
 		// movement.
-		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(vector), 4 * Time.deltaTime);
+		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(toWaypoint), 4 * Time.deltaTime);
 	}
 
 	public virtual void Main()
