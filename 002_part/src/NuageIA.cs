@@ -141,6 +141,6 @@ public class NuageIA : MonoBehaviour
         RuntimeServices.SetProperty(suivant.GetComponent("NuageIA"), "time1busy", false);
         RuntimeServices.SetProperty(suivant.GetComponent("NuageIA"), "time2busy", false);
         RuntimeServices.SetProperty(suivant.GetComponent("NuageIA"), "rotationy", true);
-        RuntimeServices.SetProperty(((Component) this).gameObject.GetComponent("NuageIA"), "enabled", false);
+        RuntimeServices.SetProperty(gameObject.GetComponent("NuageIA"), "enabled", false);
     }
 }
