@@ -14,7 +14,7 @@ public class OptimisExtInt : MonoBehaviour
     /// The parameter is whichever collider entered, and it is not checked. Any collider swaps the
     /// inactive asteroid and water for the active versions.
     /// </summary>
-    public virtual void OnTriggerEnter(Collider joueur)
+    public virtual void OnTriggerEnter(Collider other)
     {
         asteroideActif.active = true;
         eauActive.active = true;

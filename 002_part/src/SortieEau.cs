@@ -22,7 +22,7 @@ public GameObject joueur;
 					Debug.Log("BlurOff de start");	
 }
 
-    public void OnTriggerEnter (Collider joueur) {
+    public void OnTriggerEnter (Collider other) {
 	// valeurs orignales pour le fog
 			RenderSettings.fogDensity = fogDehorsDens;
 			RenderSettings.fogColor = fogDehorsCoul;

@@ -16,7 +16,7 @@ public class WaterSwitch : MonoBehaviour
 	/// <summary>
 	/// The same logic as DeepSwitch, but for ambient sound only, with no music tracks.
 	/// </summary>
-	public virtual void OnTriggerExit(Collider joueur)
+	public virtual void OnTriggerExit(Collider other)
 	{
 		if (switcheur.active)
 		{

@@ -36,10 +36,9 @@ public GameObject musiqueInt;
 }
 
     /// <summary>
-    /// The parameter hides the joueur field, and any collider is accepted here, not just the
-    /// player.
+    /// Any collider is accepted here, not just the player.
     /// </summary>
-    public void OnTriggerEnter (Collider joueur) {
+    public void OnTriggerEnter (Collider other) {
 	// valeurs améliorées pour le fog
 			RenderSettings.fogDensity = fogSousEauDens;
 			RenderSettings.fogColor = fogSousEauCoul;
@@ -62,7 +61,7 @@ public GameObject musiqueInt;
     /// <summary>
     /// Mirrors OnTriggerEnter so that every underwater setting is undone on the way out.
     /// </summary>
-    public void OnTriggerExit (Collider joueur) {
+    public void OnTriggerExit (Collider other) {
 	// valeurs orignales pour le fog
 			RenderSettings.fogDensity = fogDehorsDens;
 			RenderSettings.fogColor = fogDehorsCoul;
