@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// The other part of this class (the joueur field and the F1..F4 Update) is in src/Vitesse.cs.
+// The other part of this class (the joueur field and the F1..F4 Update) is in Vitesse.cs.
 [Serializable]
 public partial class Vitesse : MonoBehaviour
 {
